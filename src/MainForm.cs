@@ -1033,7 +1033,7 @@ public sealed class MainForm : Form
         // The default header is the same text that MainForm_Load puts in textBox1. OkButton_Click
         // compares against lastHeader so that it re-sends header commands only when the identifier
         // changes.
-        this.lastHeader = StringLookup.GetString(1721194617);
+        this.lastHeader = ((Program.ProtocolId == 6) | (Program.ProtocolId == 8)) ? StringLookup.GetString(1721194617) : StringLookup.GetString(1721194527);
         MainForm.AppendLog(StringLookup.GetString(1721188864));
 
         if ((Program.ProtocolId == 6) | (Program.ProtocolId == 8))
@@ -1391,9 +1391,9 @@ public sealed class MainForm : Form
                 }
             default:
                 {
-                    // Only elements 0 to Length-3 become frames here. The last element is kept
-                    // below as the start of the next buffer.
-                    for (int i = 0; i < array.Length - 2; i++)
+                    // Elements 0 to Length-2 are complete lines and become frames here. The last
+                    // element is kept below as the start of the next buffer.
+                    for (int i = 0; i < array.Length - 1; i++)
                     {
                         item = new LabeledCode(array[i], timestamp);
                         this.AddFrame(item);
