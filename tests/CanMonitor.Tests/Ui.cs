@@ -1,6 +1,8 @@
 using System;
 using System.Collections.Generic;
 using System.Reflection;
+using System.Runtime.ExceptionServices;
+using System.Threading;
 using System.Windows.Forms;
 using Xunit;
 
@@ -56,10 +58,13 @@ internal static class Ui
         }
     }
 
-    public static void Click(MainForm form, int button)
+    /// <summary>
+    /// Clicks a toolbar button through MainForm's handler, answering message boxes as Answering does.
+    /// </summary>
+    public static List<string> Click(MainForm form, int button, params DialogResult[] answers)
     {
         ToolBar toolBar = Get<ToolBar>(form, "toolBar1");
-        Call(form, "toolBar1_ButtonClick", toolBar, new ToolBarButtonClickEventArgs(toolBar.Buttons[button]));
+        return Answering(() => Call(form, "toolBar1_ButtonClick", toolBar, new ToolBarButtonClickEventArgs(toolBar.Buttons[button])), answers);
     }
 
     public static bool Enabled(MainForm form, int button)
@@ -74,7 +79,7 @@ internal static class Ui
     public static List<string> Answering(Action action, params DialogResult[] answers)
     {
         List<string> shown = new List<string>();
-        Timer timer = new Timer();
+        System.Windows.Forms.Timer timer = new System.Windows.Forms.Timer();
         timer.Interval = 50;
         timer.Tick += delegate
         {
@@ -98,6 +103,32 @@ internal static class Ui
             timer.Dispose();
         }
         return shown;
+    }
+
+    /// <summary>
+    /// Runs the action on a thread of its own, for a test whose end (Application.Exit) would
+    /// leave the test thread's message queue quitting.
+    /// </summary>
+    public static void OnOwnThread(Action action)
+    {
+        ExceptionDispatchInfo failure = null;
+        Thread thread = new Thread(() =>
+        {
+            try
+            {
+                action();
+            }
+            catch (Exception e)
+            {
+                failure = ExceptionDispatchInfo.Capture(e);
+            }
+        });
+        thread.Start();
+        thread.Join();
+        if (failure != null)
+        {
+            failure.Throw();
+        }
     }
 
     public static void Pump(int milliseconds)
