@@ -27,15 +27,20 @@ internal static class Ui
 
     public static MainForm Start(string port, int baudRate, int protocol, Program.ConnectionType type)
     {
+        return Start(port, baudRate, protocol, type, true);
+    }
+
+    public static MainForm Start(string port, int baudRate, int protocol, Program.ConnectionType type, bool argsParsed)
+    {
         Program.PortName = port;
         Program.BaudRate = baudRate;
         Program.ProtocolId = protocol;
         Program.ProtocolCode = (int)type;
         Program.SelectedInterface = type;
-        Program.ArgsParsed = true;
+        Program.ArgsParsed = argsParsed;
         MainForm form = new MainForm();
         form.Show();
-        Application.DoEvents();
+        Pump(300);
         return form;
     }
 
