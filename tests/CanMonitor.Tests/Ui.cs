@@ -51,6 +51,11 @@ internal static class Ui
         return (T)field.GetValue(target is Type ? null : target);
     }
 
+    public static void Set(object target, string name, object value)
+    {
+        target.GetType().GetField(name, BindingFlags.Instance | BindingFlags.NonPublic).SetValue(target, value);
+    }
+
     public static void Call(object target, string method, params object[] args)
     {
         try
