@@ -92,7 +92,7 @@ public sealed class OptionDialog : Form
 		protocolValueLabel.AutoSize = true;
 		protocolValueLabel.Location = new Point(160, 145);
 		protocolValueLabel.Name = StringLookup.GetString(1721193853);
-		okButton.Location = new Point(360, 253);
+		okButton.Location = new Point(360, 220);
 		okButton.Name = StringLookup.GetString(1721193773);
 		okButton.Size = new Size(93, 32);
 		okButton.TabIndex = 0;

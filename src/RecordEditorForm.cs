@@ -69,7 +69,7 @@ public sealed class RecordEditorForm : Form
 		});
 		recordGridView.Location = new Point(12, 12);
 		recordGridView.Name = StringLookup.GetString(1721193733);
-		recordGridView.Size = new Size(441, 235);
+		recordGridView.Size = new Size(441, 200);
 		recordGridView.TabIndex = 0;
 		numberColumn.HeaderText = StringLookup.GetString(1721195444);
 		numberColumn.Name = StringLookup.GetString(1721195444);
@@ -81,7 +81,7 @@ public sealed class RecordEditorForm : Form
 		valueColumn.HeaderText = StringLookup.GetString(1721193749);
 		valueColumn.Name = StringLookup.GetString(1721193749);
 		valueColumn.Width = 140;
-		okButton.Location = new Point(360, 253);
+		okButton.Location = new Point(360, 220);
 		okButton.Name = StringLookup.GetString(1721193773);
 		okButton.Size = new Size(93, 32);
 		okButton.TabIndex = 1;
