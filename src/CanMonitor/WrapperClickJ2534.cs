@@ -538,7 +538,7 @@ namespace CanMonitor
             IntPtr ptrInput = Marshal.AllocHGlobal(Marshal.SizeOf(pInput));
             IntPtr ptrOutput = Marshal.AllocHGlobal(Marshal.SizeOf(pOutput));
             Marshal.StructureToPtr(pInput, ptrInput, false);
-            UInt32 ret_Value = PassThruIoctl(ChannelID, 0x04, (UInt32)(Int32)ptrInput, (UInt32)(Int32)ptrOutput);
+            UInt32 ret_Value = PassThruIoctl(ChannelID, 0x05, (UInt32)(Int32)ptrInput, (UInt32)(Int32)ptrOutput);
             pOutput = (PASSTHRU_MSG)Marshal.PtrToStructure(ptrOutput, typeof(PASSTHRU_MSG));
             Marshal.FreeHGlobal(ptrInput);
             Marshal.FreeHGlobal(ptrOutput);
@@ -577,16 +577,17 @@ namespace CanMonitor
         }
 
         /// <summary>
-        /// The raw byte's address is passed directly as the input, not an SBYTE_ARRAY descriptor.
-        /// SetByteValues is the variant that passes a descriptor.
+        /// Ioctl 0x0C takes an SBYTE_ARRAY descriptor, so the byte is passed through one that
+        /// describes it, with no output pointer.
         /// </summary>
         public static unsafe UInt32 SetByteValue(UInt32 ChannelID, Byte BaudMode)
         {
             IntPtr Temp = Marshal.AllocHGlobal(1);
             SBYTE_ARRAY InputByteArray = new SBYTE_ARRAY(1, Temp);
             Marshal.WriteByte(Temp, BaudMode);
-            IntPtr ptrInputArray = IntPtr.Zero;
-            UInt32 ret_Value = PassThruIoctl(ChannelID, 0x0C, (UInt32)(Int32)Temp, (UInt32)(Int32)ptrInputArray);
+            IntPtr ptrInputArray = Marshal.AllocHGlobal(Marshal.SizeOf(InputByteArray));
+            Marshal.StructureToPtr(InputByteArray, ptrInputArray, false);
+            UInt32 ret_Value = PassThruIoctl(ChannelID, 0x0C, (UInt32)(Int32)ptrInputArray, 0);
             Marshal.FreeHGlobal(Temp);
             Marshal.FreeHGlobal(ptrInputArray);
             return ret_Value;
