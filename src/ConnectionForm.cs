@@ -47,6 +47,8 @@ public sealed class ConnectionForm : Form
 
 	private RadioButton stnBluetoothRadioButton;
 
+	private Program.ConnectionType shownInterface;
+
 	public ConnectionForm()
 	{
 		InitializeComponent();
@@ -71,6 +73,7 @@ public sealed class ConnectionForm : Form
 
 	private void cancelButton_Click(object sender, EventArgs e)
 	{
+		Program.SelectedInterface = shownInterface;
 		RaiseStatus();
 	}
 
@@ -129,6 +132,7 @@ public sealed class ConnectionForm : Form
 
 	private void ConnectionForm_Shown(object sender, EventArgs e)
 	{
+		shownInterface = Program.SelectedInterface;
 		switch (Program.SelectedInterface)
 		{
 		case Program.ConnectionType.MVCI_32bits:

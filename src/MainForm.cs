@@ -86,8 +86,8 @@ public sealed class MainForm : Form
     private Timer timer2;
 
     /// <summary>
-    /// tableLock guards FrameGroups between the pass-thru worker thread and timer2_Tick on the UI
-    /// thread.
+    /// tableLock guards FrameGroups between the pass-thru worker thread or the serial port's event
+    /// thread and timer2_Tick on the UI thread.
     /// </summary>
     private readonly object tableLock = new object();
     /// <summary>
@@ -499,6 +499,9 @@ public sealed class MainForm : Form
                         Program.ConnectionType type2 = Program.SelectedInterface;
                         if (type2 != Program.ConnectionType.MVCI_32bits)
                         {
+                            // Detaching the handler first leaves the reply, and the port's data
+                            // until monitoring starts again, to ReadResponses.
+                            MainForm.Port.DataReceived -= new SerialDataReceivedEventHandler(this.Port_DataReceived);
                             MainForm.Port.WriteLine(StringLookup.GetString(1721190137));
                             MainForm.Port.WriteLine(StringLookup.GetString(1721190137));
                             MainForm.AppendLog(StringLookup.GetString(1721190137));
@@ -513,9 +516,6 @@ public sealed class MainForm : Form
                             {
                                 MainForm.AppendLog(StringLookup.GetString(1721192852) + j.ToString() + StringLookup.GetString(1721192836) + MainForm.Responses[j].Code.ToString() + StringLookup.GetString(1721192886) + MainForm.Responses[j].Name);
                             }
-                            // Detaching the handler leaves the port's data to ReadResponses until
-                            // monitoring starts again.
-                            MainForm.Port.DataReceived -= new SerialDataReceivedEventHandler(this.Port_DataReceived);
                         }
 
                         this.toolStripButton6.ImageIndex = 9;
@@ -669,7 +669,7 @@ public sealed class MainForm : Form
             // RunWorkerCompleted still runs.
             if (this.lastError != 0u)
             {
-                this.SetStatus(string.Concat(new object[] { StringLookup.GetString(1721190243), this.lastError.ToString(StringLookup.GetString(1721192493)), StringLookup.GetString(1721192486), (WrapperClickJ2534.PassThruError)this.lastError }));
+                this.Invoke(new Action<string>(this.SetStatus), string.Concat(new object[] { StringLookup.GetString(1721190243), this.lastError.ToString(StringLookup.GetString(1721192493)), StringLookup.GetString(1721192486), (WrapperClickJ2534.PassThruError)this.lastError }));
                 MainForm.AppendLog(string.Concat(new object[] { StringLookup.GetString(1721190243), this.lastError.ToString(StringLookup.GetString(1721192493)), StringLookup.GetString(1721192486), (WrapperClickJ2534.PassThruError)this.lastError }));
                 return;
             }
@@ -678,7 +678,7 @@ public sealed class MainForm : Form
             this.lastError = WrapperClickJ2534.ClearTxBuffer(Program.TxFlags);
             if (this.lastError != 0u)
             {
-                this.SetStatus(string.Concat(new object[] { StringLookup.GetString(1721190185), this.lastError.ToString(StringLookup.GetString(1721192493)), StringLookup.GetString(1721192486), (WrapperClickJ2534.PassThruError)this.lastError }));
+                this.Invoke(new Action<string>(this.SetStatus), string.Concat(new object[] { StringLookup.GetString(1721190185), this.lastError.ToString(StringLookup.GetString(1721192493)), StringLookup.GetString(1721192486), (WrapperClickJ2534.PassThruError)this.lastError }));
                 MainForm.AppendLog(string.Concat(new object[] { StringLookup.GetString(1721190185), this.lastError.ToString(StringLookup.GetString(1721192493)), StringLookup.GetString(1721192486), (WrapperClickJ2534.PassThruError)this.lastError }));
                 return;
             }
@@ -979,8 +979,8 @@ public sealed class MainForm : Form
         }
 
         // This is the gate for the whole dialogue. If the first reply line lacks the expected
-        // text, the connection is reported as failed and the caller restores the disconnected
-        // state. The port is left open here.
+        // text, the connection is reported as failed, the port is closed and the caller restores
+        // the disconnected state.
         if (MainForm.Responses[0].Name.Contains(StringLookup.GetString(1721189749)))
         {
             this.SetStatus(StringLookup.GetString(1721189743));
@@ -990,6 +990,8 @@ public sealed class MainForm : Form
             this.SetStatus(StringLookup.GetString(1721189634));
 
             MessageBox.Show(StringLookup.GetString(1721189667), StringLookup.GetString(1721189053), MessageBoxButtons.OK, MessageBoxIcon.Hand);
+            MainForm.Port.Close();
+            MainForm.Port.Dispose();
             return false;
         }
 
@@ -1340,7 +1342,7 @@ public sealed class MainForm : Form
 
         // Ticks are 100 ns units, so dividing by 10000 gives milliseconds since monitoring
         // started. For example, 2.5 s is 25,000,000 ticks, which gives 2500.
-        uint timestamp = (uint)(DateTime.Now.Ticks - MainForm.startTicks) / 10000u;
+        uint timestamp = (uint)((DateTime.Now.Ticks - MainForm.startTicks) / 10000L);
 
         // Nothing is parsed until the marker string has arrived. Partial lines stay in
         // receiveBuffer and are completed by later DataReceived calls.
@@ -1418,7 +1420,12 @@ public sealed class MainForm : Form
         {
         }
 
-        this.ProcessReceiveBuffer();
+        // tableLock keeps the frames added here from racing timer2_Tick, as in the pass-thru
+        // worker.
+        lock (this.tableLock)
+        {
+            this.ProcessReceiveBuffer();
+        }
     }
 
     /// <summary>
@@ -1833,6 +1840,7 @@ public sealed class MainForm : Form
         catch
         {
             this.CanMessageTextBox.Text = StringLookup.GetString(1721188668);
+            this.OkButton.Enabled = true;
             return;
         }
 
@@ -1911,6 +1919,7 @@ public sealed class MainForm : Form
         catch
         {
             MessageBox.Show(StringLookup.GetString(1721188660), StringLookup.GetString(1721192172), MessageBoxButtons.OK, MessageBoxIcon.Exclamation);
+            this.OkButton.Enabled = true;
             return;
         }
 
@@ -1925,15 +1934,26 @@ public sealed class MainForm : Form
                     this.textBox1.Text = pad + this.textBox1.Text;
                 }
             }
-            byte b4 = (byte)MainForm.ParseHex(pad + this.textBox1.Text.Substring(0, 2));
-            // The first byte of a four-digit identifier must be 7 or less, which keeps the
-            // identifier at or below 0x7FF (11 bits).
-            if (b4 > 7)
+            byte b4, b5;
+            try
+            {
+                b4 = (byte)MainForm.ParseHex(pad + this.textBox1.Text.Substring(0, 2));
+                // The first byte of a four-digit identifier must be 7 or less, which keeps the
+                // identifier at or below 0x7FF (11 bits).
+                if (b4 > 7)
+                {
+                    MessageBox.Show(StringLookup.GetString(1721192085), StringLookup.GetString(1721192172), MessageBoxButtons.OK, MessageBoxIcon.Exclamation);
+                    this.OkButton.Enabled = true;
+                    return;
+                }
+                b5 = (byte)MainForm.ParseHex(pad + this.textBox1.Text.Substring(2, 2));
+            }
+            catch
             {
                 MessageBox.Show(StringLookup.GetString(1721192085), StringLookup.GetString(1721192172), MessageBoxButtons.OK, MessageBoxIcon.Exclamation);
+                this.OkButton.Enabled = true;
                 return;
             }
-            byte b5 = (byte)MainForm.ParseHex(pad + this.textBox1.Text.Substring(2, 2));
             texted = b4.ToString(hexFormat) + b5.ToString(hexFormat);
         }
         else
@@ -1954,6 +1974,7 @@ public sealed class MainForm : Form
                 if (b6 > 31)
                 {
                     MessageBox.Show(StringLookup.GetString(1721192018), StringLookup.GetString(1721192172), MessageBoxButtons.OK, MessageBoxIcon.Exclamation);
+                    this.OkButton.Enabled = true;
                     return;
                 }
                 b7 = (byte)MainForm.ParseHex(pad + this.textBox1.Text.Substring(2, 2));
@@ -1963,6 +1984,7 @@ public sealed class MainForm : Form
             catch
             {
                 MessageBox.Show(StringLookup.GetString(1721192018), StringLookup.GetString(1721192172), MessageBoxButtons.OK, MessageBoxIcon.Exclamation);
+                this.OkButton.Enabled = true;
                 return;
             }
             texted = b6.ToString(hexFormat) + b7.ToString(hexFormat) + b8.ToString(hexFormat) + b9.ToString(hexFormat);
@@ -2169,6 +2191,7 @@ public sealed class MainForm : Form
                     {
                         this.SetStatus(string.Concat(new object[] { StringLookup.GetString(1721190243), this.lastError.ToString(StringLookup.GetString(1721192493)), StringLookup.GetString(1721192486), (WrapperClickJ2534.PassThruError)this.lastError }));
                         MainForm.AppendLog(string.Concat(new object[] { StringLookup.GetString(1721190243), this.lastError.ToString(StringLookup.GetString(1721192493)), StringLookup.GetString(1721192486), (WrapperClickJ2534.PassThruError)this.lastError }));
+                        this.OkButton.Enabled = true;
                         return;
                     }
                     MainForm.AppendLog(StringLookup.GetString(1721190144));
@@ -2177,6 +2200,7 @@ public sealed class MainForm : Form
                     {
                         this.SetStatus(string.Concat(new object[] { StringLookup.GetString(1721190185), this.lastError.ToString(StringLookup.GetString(1721192493)), StringLookup.GetString(1721192486), (WrapperClickJ2534.PassThruError)this.lastError }));
                         MainForm.AppendLog(string.Concat(new object[] { StringLookup.GetString(1721190185), this.lastError.ToString(StringLookup.GetString(1721192493)), StringLookup.GetString(1721192486), (WrapperClickJ2534.PassThruError)this.lastError }));
+                        this.OkButton.Enabled = true;
                         return;
                     }
                     MainForm.AppendLog(StringLookup.GetString(1721189590));
@@ -2213,6 +2237,7 @@ public sealed class MainForm : Form
                     {
                         MainForm.AppendLog(string.Concat(new object[] { StringLookup.GetString(1721192399), this.lastError.ToString(StringLookup.GetString(1721192493)), StringLookup.GetString(1721192486), (WrapperClickJ2534.PassThruError)this.lastError }));
                         this.SetStatus(string.Concat(new object[] { StringLookup.GetString(1721192399), this.lastError.ToString(StringLookup.GetString(1721192493)), StringLookup.GetString(1721192486), (WrapperClickJ2534.PassThruError)this.lastError }));
+                        this.OkButton.Enabled = true;
                         return;
                     }
                     this.lastError = WrapperClickJ2534.ClearRxBuffer(Program.TxFlags);
@@ -2220,6 +2245,7 @@ public sealed class MainForm : Form
                     {
                         this.SetStatus(string.Concat(new object[] { StringLookup.GetString(1721190243), this.lastError.ToString(StringLookup.GetString(1721192493)), StringLookup.GetString(1721192486), (WrapperClickJ2534.PassThruError)this.lastError }));
                         MainForm.AppendLog(string.Concat(new object[] { StringLookup.GetString(1721190243), this.lastError.ToString(StringLookup.GetString(1721192493)), StringLookup.GetString(1721192486), (WrapperClickJ2534.PassThruError)this.lastError }));
+                        this.OkButton.Enabled = true;
                         return;
                     }
                     MainForm.AppendLog(StringLookup.GetString(1721190144));
@@ -2228,6 +2254,7 @@ public sealed class MainForm : Form
                     {
                         this.SetStatus(string.Concat(new object[] { StringLookup.GetString(1721190185), this.lastError.ToString(StringLookup.GetString(1721192493)), StringLookup.GetString(1721192486), (WrapperClickJ2534.PassThruError)this.lastError }));
                         MainForm.AppendLog(string.Concat(new object[] { StringLookup.GetString(1721190185), this.lastError.ToString(StringLookup.GetString(1721192493)), StringLookup.GetString(1721192486), (WrapperClickJ2534.PassThruError)this.lastError }));
+                        this.OkButton.Enabled = true;
                         return;
                     }
                     MainForm.AppendLog(StringLookup.GetString(1721189590));

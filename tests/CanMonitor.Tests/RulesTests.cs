@@ -58,6 +58,7 @@ public class RulesTests
 
     [Theory]
     [InlineData(6, "0800", 1721192085)]
+    [InlineData(6, "7e0", 1721192085)]
     [InlineData(9, "20000000", 1721192018)]
     [InlineData(9, "1G000000", 1721192018)]
     public void IdentifiersAboveTheirLimitAreRefused(int protocol, string identifier, int message)
@@ -68,6 +69,7 @@ public class RulesTests
             List<string> shown = Ui.Answering(() => Ui.Call(form, "OkButton_Click", null, System.EventArgs.Empty), DialogResult.OK);
             Assert.Equal(new List<string> { Ui.Text(1721193781), Ui.Text(message) }, shown);
             Assert.Empty(Ui.Get<System.Data.DataTable>(form, "sentTable").Rows);
+            Assert.True(Ui.Get<Button>(form, "OkButton").Enabled);
         }
     }
 

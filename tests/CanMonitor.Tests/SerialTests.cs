@@ -76,6 +76,7 @@ public class SerialTests
         {
             Assert.Equal(new List<string> { Ui.Text(1721189667) }, Ui.Click(form, 0));
             Assert.Equal(Ui.Text(1721189634), Status(form));
+            Assert.False(MainForm.Port.IsOpen);
             AssertDisconnected(form);
         }
     }
