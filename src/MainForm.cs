@@ -997,8 +997,8 @@ public sealed class MainForm : Form
 
         this.SetStatus(StringLookup.GetString(1721188956));
 
-        MainForm.Port.WriteLine(StringLookup.GetString(1721188986) + Program.ProtocolId.ToString());
-        MainForm.AppendLog(StringLookup.GetString(1721188986) + Program.ProtocolId.ToString());
+        MainForm.Port.WriteLine(StringLookup.GetString(1721188986) + Program.ProtocolId.ToString(StringLookup.GetString(1721193797)));
+        MainForm.AppendLog(StringLookup.GetString(1721188986) + Program.ProtocolId.ToString(StringLookup.GetString(1721193797)));
 
         this.responseCount = 1u;
 

@@ -50,10 +50,11 @@ public class SerialTests
     public void ConnectsOverBluetoothWithAnExtendedHeader()
     {
         using (Adapter adapter = new Adapter())
-        using (MainForm form = Connected(adapter, 9, Program.ConnectionType.STN_Bluetooth_16bits))
+        using (MainForm form = Connected(adapter, 10, Program.ConnectionType.STN_Bluetooth_16bits))
         {
             List<string> lines = adapter.Lines;
             Assert.DoesNotContain(Ui.Text(1721189769), lines);
+            Assert.Contains(Ui.Text(1721188986) + "A", lines);
             Assert.Contains(Ui.Text(1721188902) + Ui.Text(1721194527).Substring(2, 6), lines);
             Assert.Contains(Ui.Text(1721189329) + Ui.Text(1721194527).Substring(0, 2), lines);
             Assert.Equal(Ui.Text(1721189348), lines[lines.Count - 1]);
