@@ -68,7 +68,7 @@ public sealed class ConnectionForm : Form
 	private void RaiseStatus()
 	{
 		StatusEventArgs args = new StatusEventArgs(StringLookup.GetString(1721190364));
-		Connection.bd(args);
+		Connection.Raise(args);
 	}
 
 	private void cancelButton_Click(object sender, EventArgs e)
@@ -971,7 +971,7 @@ internal static partial class StringLookup
 					key = startupCheck;
 					key ^= -252848757 + seed - mix;
 					startupCheck = 0;
-					long stamp = u.ie();
+					long stamp = StringTableStamp.Get();
 					key ^= unchecked((int)stamp);
 					key ^= seed ^ -1072981511 ^ mix;
 					key ^= -236302191 - seed - mix;

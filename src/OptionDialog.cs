@@ -40,7 +40,7 @@ public sealed class OptionDialog : Form
 
 	private void okButton_Click(object sender, EventArgs e)
 	{
-		SelectedItem.bd(new StatusEventArgs(StringLookup.GetString(1721194296)));
+		SelectedItem.Raise(new StatusEventArgs(StringLookup.GetString(1721194296)));
 	}
 
 	protected override void Dispose(bool disposing)

@@ -38,7 +38,7 @@ public sealed class RecordEditorForm : Form
 			MainForm.ChannelConfigs[index].Name = Convert.ToString(recordGridView.Rows[index].Cells[1].Value);
 			MainForm.ChannelConfigs[index].Value = Convert.ToString(recordGridView.Rows[index].Cells[2].Value);
 		}
-		selectedItem.bd(new StatusEventArgs(StringLookup.GetString(1721193280)));
+		selectedItem.Raise(new StatusEventArgs(StringLookup.GetString(1721193280)));
 	}
 
 	protected override void Dispose(bool disposing)

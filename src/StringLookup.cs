@@ -16,12 +16,12 @@ internal static partial class StringLookup
 	}
 }
 
-internal static class u
+internal static class StringTableStamp
 {
 	/// <summary>
 	/// The stamp the string table was written with. GetString mixes it into every entry's key.
 	/// </summary>
-	internal static long ie()
+	internal static long Get()
 	{
 		return 2039143656L;
 	}

@@ -27,7 +27,7 @@ namespace CanMonitor
         /// <summary>
         /// Raises every subscribed handler, with this item as the sender.
         /// </summary>
-        public void bd(StatusEventArgs e)
+        public void Raise(StatusEventArgs e)
         {
             ItemChangedHandler current = handlers;
             if (current != null)
