@@ -476,27 +476,27 @@ internal static class Program
 		MVCI_32bits
 	}
 
-	public static uint ChannelId;
+	public static uint DeviceId;
 
-	public static uint TxFlags;
+	public static uint ChannelId;
 
 	public static uint RxFlags;
 
-	public static uint TimeoutMs;
+	public static uint FilterId;
 
 	public static uint ProtocolFlags;
 
-	public static CanMonitor.WrapperClickJ2534.PASSTHRU_MSG ReadMessage;
+	public static CanMonitor.WrapperClickJ2534.PASSTHRU_MSG MaskMessage;
 
-	public static CanMonitor.WrapperClickJ2534.PASSTHRU_MSG WriteMessage;
+	public static CanMonitor.WrapperClickJ2534.PASSTHRU_MSG PatternMessage;
 
-	public static CanMonitor.WrapperClickJ2534.PASSTHRU_MSG ResponseMessage;
+	public static CanMonitor.WrapperClickJ2534.PASSTHRU_MSG FlowControlMessage;
 
 	public static CanMonitor.WrapperClickJ2534.PASSTHRU_MSG[] ReadMessages;
 
-	public static CanMonitor.WrapperClickJ2534.PASSTHRU_MSG ReplyMessage;
+	public static CanMonitor.WrapperClickJ2534.PASSTHRU_MSG ReceivedMessage;
 
-	public static CanMonitor.WrapperClickJ2534.PASSTHRU_MSG[] ReplyMessages;
+	public static CanMonitor.WrapperClickJ2534.PASSTHRU_MSG[] SendMessages;
 
 	public static string PortName = string.Empty;
 
@@ -504,13 +504,13 @@ internal static class Program
 
 	public static int ProtocolId = 0;
 
-	public static int ProtocolCode = 0;
+	public static int InterfaceCode = 0;
 
 	public static bool ArgsParsed = false;
 
 	public static ConnectionType SelectedInterface = ConnectionType.Inconnue;
 
-	public static LabeledCode ActiveSession;
+	public static LabeledCode ReceivedFrame;
 
 	[STAThread]
 	private static void Main(string[] args)
@@ -520,8 +520,8 @@ internal static class Program
 			PortName = args[0];
 			BaudRate = Convert.ToInt32(args[1]);
 			ProtocolId = Convert.ToInt32(args[2]);
-			ProtocolCode = Convert.ToInt32(args[3]);
-			SelectedInterface = (ConnectionType)ProtocolCode;
+			InterfaceCode = Convert.ToInt32(args[3]);
+			SelectedInterface = (ConnectionType)InterfaceCode;
 			ArgsParsed = true;
 		}
 		catch

@@ -420,7 +420,7 @@ public sealed class MainForm : Form
                         {
                             // The pass-thru path disconnects the channel before closing the
                             // device. Each error is reported, but the sequence continues.
-                            this.lastError = WrapperClickJ2534.Disconnect(Program.TxFlags);
+                            this.lastError = WrapperClickJ2534.Disconnect(Program.ChannelId);
 
                             if (this.lastError != 0u)
                             {
@@ -430,7 +430,7 @@ public sealed class MainForm : Form
 
                             MainForm.AppendLog(StringLookup.GetString(1721194935));
 
-                            this.lastError = WrapperClickJ2534.Close(Program.ChannelId);
+                            this.lastError = WrapperClickJ2534.Close(Program.DeviceId);
 
                             if (this.lastError != 0u)
                             {
@@ -663,7 +663,7 @@ public sealed class MainForm : Form
         {
             MainForm.AppendLog(StringLookup.GetString(1721190222));
 
-            this.lastError = WrapperClickJ2534.ClearRxBuffer(Program.TxFlags);
+            this.lastError = WrapperClickJ2534.ClearRxBuffer(Program.ChannelId);
 
             // If the receive buffer cannot be cleared, the loop is never entered, and
             // RunWorkerCompleted still runs.
@@ -675,7 +675,7 @@ public sealed class MainForm : Form
             }
 
             MainForm.AppendLog(StringLookup.GetString(1721190144));
-            this.lastError = WrapperClickJ2534.ClearTxBuffer(Program.TxFlags);
+            this.lastError = WrapperClickJ2534.ClearTxBuffer(Program.ChannelId);
             if (this.lastError != 0u)
             {
                 this.Invoke(new Action<string>(this.SetStatus), string.Concat(new object[] { StringLookup.GetString(1721190185), this.lastError.ToString(StringLookup.GetString(1721192493)), StringLookup.GetString(1721192486), (WrapperClickJ2534.PassThruError)this.lastError }));
@@ -694,35 +694,35 @@ public sealed class MainForm : Form
                 // on the UI thread, since both use the same channel.
                 lock (this.deviceLock)
                 {
-                    this.lastError = WrapperClickJ2534.ReadMessages(Program.TxFlags, out Program.ReadMessages, ref this.responseCount, 100u);
+                    this.lastError = WrapperClickJ2534.ReadMessages(Program.ChannelId, out Program.ReadMessages, ref this.responseCount, 100u);
                 }
 
                 if (this.responseCount >= 1u)
                 {
                     for (int num2 = 0; num2 < this.responseCount; num2++)
                     {
-                        Program.ReplyMessage = Program.ReadMessages[num2];
+                        Program.ReceivedMessage = Program.ReadMessages[num2];
 
                         bool flag = true;
 
                         // Messages with RxStatus bit 8 or bit 2 set are skipped. Only messages
                         // with neither bit set are shown.
-                        if ((Program.ReplyMessage.RxStatus & 8u) == 8u)
+                        if ((Program.ReceivedMessage.RxStatus & 8u) == 8u)
                             flag = false;
 
-                        if ((Program.ReplyMessage.RxStatus & 2u) == 2u)
+                        if ((Program.ReceivedMessage.RxStatus & 2u) == 2u)
                             flag = false;
 
                         if (flag)
                         {
-                            Program.ActiveSession.Name = string.Empty;
+                            Program.ReceivedFrame.Name = string.Empty;
 
                             // Fewer than 5 data bytes means there is no payload after the 4
                             // identifier bytes. The name stays empty, and AddFrame then rejects it
                             // because its first token is shorter than 3 characters.
-                            if (Program.ReplyMessage.DataSize < 5u)
+                            if (Program.ReceivedMessage.DataSize < 5u)
                             {
-                                Program.ActiveSession.Name = string.Empty;
+                                Program.ReceivedFrame.Name = string.Empty;
                             }
                             else
                             {
@@ -731,25 +731,25 @@ public sealed class MainForm : Form
                                 // appended space-separated as the data. For example, id bytes 00
                                 // 00 07 E8 followed by data 02 10 give a Name that starts with the
                                 // 07/E8 digits and then the data bytes.
-                                Program.ActiveSession.Name = Program.ReplyMessage.Data[2].ToString(StringLookup.GetString(1721189631));
-                                Program.ActiveSession.Name += Program.ReplyMessage.Data[3].ToString(StringLookup.GetString(1721196106)) + StringLookup.GetString(1721189608);
+                                Program.ReceivedFrame.Name = Program.ReceivedMessage.Data[2].ToString(StringLookup.GetString(1721189631));
+                                Program.ReceivedFrame.Name += Program.ReceivedMessage.Data[3].ToString(StringLookup.GetString(1721196106)) + StringLookup.GetString(1721189608);
 
-                                for (int num3 = 4; num3 < Program.ReplyMessage.DataSize; num3++)
+                                for (int num3 = 4; num3 < Program.ReceivedMessage.DataSize; num3++)
                                 {
-                                    Program.ActiveSession.Name += Program.ReplyMessage.Data[num3].ToString(StringLookup.GetString(1721196106)) + StringLookup.GetString(1721189608);
+                                    Program.ReceivedFrame.Name += Program.ReceivedMessage.Data[num3].ToString(StringLookup.GetString(1721196106)) + StringLookup.GetString(1721189608);
                                 }
                             }
 
                             // The adapter timestamp is stored as Code, so pass-thru frames carry
                             // device time rather than the PC-clock milliseconds used on the serial
                             // path.
-                            Program.ActiveSession.Code = Program.ReplyMessage.Timestamp;
+                            Program.ReceivedFrame.Code = Program.ReceivedMessage.Timestamp;
 
                             // tableLock keeps this insertion from racing timer2_Tick, which reads
                             // FrameGroups on the UI thread.
                             lock (this.tableLock)
                             {
-                                this.AddFrame(Program.ActiveSession);
+                                this.AddFrame(Program.ReceivedFrame);
                             }
                         }
                     }
@@ -769,7 +769,7 @@ public sealed class MainForm : Form
     private void backgroundWorker_RunWorkerCompleted(object sender, RunWorkerCompletedEventArgs e)
     {
         MainForm.AppendLog(StringLookup.GetString(1721189515));
-        this.lastError = WrapperClickJ2534.ClearRxBuffer(Program.TxFlags);
+        this.lastError = WrapperClickJ2534.ClearRxBuffer(Program.ChannelId);
 
         if (this.lastError != 0u)
         {
@@ -780,7 +780,7 @@ public sealed class MainForm : Form
 
         MainForm.AppendLog(StringLookup.GetString(1721190144));
 
-        this.lastError = WrapperClickJ2534.ClearTxBuffer(Program.TxFlags);
+        this.lastError = WrapperClickJ2534.ClearTxBuffer(Program.ChannelId);
         if (this.lastError != 0u)
         {
             this.SetStatus(string.Concat(new object[] { StringLookup.GetString(1721190185), this.lastError.ToString(StringLookup.GetString(1721192493)), StringLookup.GetString(1721192486), (WrapperClickJ2534.PassThruError)this.lastError }));
@@ -1210,50 +1210,50 @@ public sealed class MainForm : Form
     /// </summary>
     private bool ConnectPassThru()
     {
-        uint num = WrapperClickJ2534.OpenDevice(out Program.ChannelId);
-        if (num != 0u)
+        uint status = WrapperClickJ2534.OpenDevice(out Program.DeviceId);
+        if (status != 0u)
         {
-            this.SetStatus(string.Concat(new object[] { StringLookup.GetString(1721188575), num.ToString(StringLookup.GetString(1721192493)), StringLookup.GetString(1721192486), (WrapperClickJ2534.PassThruError)num }));
-            MainForm.AppendLog(string.Concat(new object[] { StringLookup.GetString(1721188575), num.ToString(StringLookup.GetString(1721192493)), StringLookup.GetString(1721192486), (WrapperClickJ2534.PassThruError)num }));
+            this.SetStatus(string.Concat(new object[] { StringLookup.GetString(1721188575), status.ToString(StringLookup.GetString(1721192493)), StringLookup.GetString(1721192486), (WrapperClickJ2534.PassThruError)status }));
+            MainForm.AppendLog(string.Concat(new object[] { StringLookup.GetString(1721188575), status.ToString(StringLookup.GetString(1721192493)), StringLookup.GetString(1721192486), (WrapperClickJ2534.PassThruError)status }));
             return false;
         }
 
-        MainForm.AppendLog(StringLookup.GetString(1721188547) + Program.ChannelId.ToString());
+        MainForm.AppendLog(StringLookup.GetString(1721188547) + Program.DeviceId.ToString());
 
-        string name;
-        string vendor;
-        string dllFileName;
-        num = WrapperClickJ2534.ReadVersion(Program.ChannelId, out name, out vendor, out dllFileName);
+        string firmwareVersion;
+        string dllVersion;
+        string apiVersion;
+        status = WrapperClickJ2534.ReadVersion(Program.DeviceId, out firmwareVersion, out dllVersion, out apiVersion);
 
-        if (num != 0u)
+        if (status != 0u)
         {
-            this.SetStatus(string.Concat(new object[] { StringLookup.GetString(1721188577), num.ToString(StringLookup.GetString(1721192493)), StringLookup.GetString(1721192486), (WrapperClickJ2534.PassThruError)num }));
-            MainForm.AppendLog(string.Concat(new object[] { StringLookup.GetString(1721188577), num.ToString(StringLookup.GetString(1721192493)), StringLookup.GetString(1721192486), (WrapperClickJ2534.PassThruError)num }));
+            this.SetStatus(string.Concat(new object[] { StringLookup.GetString(1721188577), status.ToString(StringLookup.GetString(1721192493)), StringLookup.GetString(1721192486), (WrapperClickJ2534.PassThruError)status }));
+            MainForm.AppendLog(string.Concat(new object[] { StringLookup.GetString(1721188577), status.ToString(StringLookup.GetString(1721192493)), StringLookup.GetString(1721192486), (WrapperClickJ2534.PassThruError)status }));
             return false;
         }
 
-        MainForm.AppendLog(StringLookup.GetString(1721188492) + name);
-        MainForm.AppendLog(StringLookup.GetString(1721188531) + vendor);
-        MainForm.AppendLog(StringLookup.GetString(1721188518) + dllFileName);
+        MainForm.AppendLog(StringLookup.GetString(1721188492) + firmwareVersion);
+        MainForm.AppendLog(StringLookup.GetString(1721188531) + dllVersion);
+        MainForm.AppendLog(StringLookup.GetString(1721188518) + apiVersion);
 
-        // The handle returned here is stored in Program.TxFlags. Every later pass-thru call in
-        // this form passes that value as its first argument.
-        num = WrapperClickJ2534.Connect(Program.ChannelId, 5u, 0u, 500000u, out Program.TxFlags);
+        // The channel opened here is the first argument of every later pass-thru call in this
+        // form.
+        status = WrapperClickJ2534.Connect(Program.DeviceId, 5u, 0u, 500000u, out Program.ChannelId);
 
-        if (num != 0u)
+        if (status != 0u)
         {
-            this.SetStatus(string.Concat(new object[] { StringLookup.GetString(1721188425), num.ToString(StringLookup.GetString(1721192493)), StringLookup.GetString(1721192486), (WrapperClickJ2534.PassThruError)num }));
-            MainForm.AppendLog(string.Concat(new object[] { StringLookup.GetString(1721188425), num.ToString(StringLookup.GetString(1721192493)), StringLookup.GetString(1721192486), (WrapperClickJ2534.PassThruError)num }));
+            this.SetStatus(string.Concat(new object[] { StringLookup.GetString(1721188425), status.ToString(StringLookup.GetString(1721192493)), StringLookup.GetString(1721192486), (WrapperClickJ2534.PassThruError)status }));
+            MainForm.AppendLog(string.Concat(new object[] { StringLookup.GetString(1721188425), status.ToString(StringLookup.GetString(1721192493)), StringLookup.GetString(1721192486), (WrapperClickJ2534.PassThruError)status }));
             return false;
         }
 
-        MainForm.AppendLog(StringLookup.GetString(1721188464) + Program.TxFlags.ToString());
+        MainForm.AppendLog(StringLookup.GetString(1721188464) + Program.ChannelId.ToString());
 
-        num = WrapperClickJ2534.ClearMessageFilters(Program.TxFlags);
-        if (num != 0u)
+        status = WrapperClickJ2534.ClearMessageFilters(Program.ChannelId);
+        if (status != 0u)
         {
-            MainForm.AppendLog(string.Concat(new object[] { StringLookup.GetString(1721192460), num.ToString(StringLookup.GetString(1721192493)), StringLookup.GetString(1721192486), (WrapperClickJ2534.PassThruError)num }));
-            this.SetStatus(string.Concat(new object[] { StringLookup.GetString(1721192460), num.ToString(StringLookup.GetString(1721192493)), StringLookup.GetString(1721192486), (WrapperClickJ2534.PassThruError)num }));
+            MainForm.AppendLog(string.Concat(new object[] { StringLookup.GetString(1721192460), status.ToString(StringLookup.GetString(1721192493)), StringLookup.GetString(1721192486), (WrapperClickJ2534.PassThruError)status }));
+            this.SetStatus(string.Concat(new object[] { StringLookup.GetString(1721192460), status.ToString(StringLookup.GetString(1721192493)), StringLookup.GetString(1721192486), (WrapperClickJ2534.PassThruError)status }));
             return false;
         }
 
@@ -1261,73 +1261,72 @@ public sealed class MainForm : Form
 
         // All three filter messages get a 4128-byte data buffer. Each is set to protocol 5 with
         // four zero data bytes and DataSize 4.
-        Program.ReadMessage = new WrapperClickJ2534.PASSTHRU_MSG(4128);
-        Program.WriteMessage = new WrapperClickJ2534.PASSTHRU_MSG(4128);
-        Program.ResponseMessage = new WrapperClickJ2534.PASSTHRU_MSG(4128);
+        Program.MaskMessage = new WrapperClickJ2534.PASSTHRU_MSG(4128);
+        Program.PatternMessage = new WrapperClickJ2534.PASSTHRU_MSG(4128);
+        Program.FlowControlMessage = new WrapperClickJ2534.PASSTHRU_MSG(4128);
 
-        Program.ReadMessage.ProtocolID = 5u;
-        Program.ReadMessage.RxStatus = 0u;
-        Program.ReadMessage.TxFlags = 0u;
-        Program.ReadMessage.Timestamp = 0u;
-        Program.ReadMessage.DataSize = 4u;
-        Program.ReadMessage.ExtraDataIndex = 0u;
-        Program.ReadMessage.Data[0] = 0;
-        Program.ReadMessage.Data[1] = 0;
-        Program.ReadMessage.Data[2] = 0;
-        Program.ReadMessage.Data[3] = 0;
+        Program.MaskMessage.ProtocolID = 5u;
+        Program.MaskMessage.RxStatus = 0u;
+        Program.MaskMessage.TxFlags = 0u;
+        Program.MaskMessage.Timestamp = 0u;
+        Program.MaskMessage.DataSize = 4u;
+        Program.MaskMessage.ExtraDataIndex = 0u;
+        Program.MaskMessage.Data[0] = 0;
+        Program.MaskMessage.Data[1] = 0;
+        Program.MaskMessage.Data[2] = 0;
+        Program.MaskMessage.Data[3] = 0;
 
-        Program.WriteMessage.ProtocolID = 5u;
-        Program.WriteMessage.RxStatus = 0u;
-        Program.WriteMessage.TxFlags = 0u;
-        Program.WriteMessage.Timestamp = 0u;
-        Program.WriteMessage.DataSize = 4u;
-        Program.WriteMessage.ExtraDataIndex = 0u;
-        Program.WriteMessage.Data[0] = 0;
-        Program.WriteMessage.Data[1] = 0;
-        Program.WriteMessage.Data[2] = 0;
-        Program.WriteMessage.Data[3] = 0;
+        Program.PatternMessage.ProtocolID = 5u;
+        Program.PatternMessage.RxStatus = 0u;
+        Program.PatternMessage.TxFlags = 0u;
+        Program.PatternMessage.Timestamp = 0u;
+        Program.PatternMessage.DataSize = 4u;
+        Program.PatternMessage.ExtraDataIndex = 0u;
+        Program.PatternMessage.Data[0] = 0;
+        Program.PatternMessage.Data[1] = 0;
+        Program.PatternMessage.Data[2] = 0;
+        Program.PatternMessage.Data[3] = 0;
 
-        Program.ResponseMessage.ProtocolID = 5u;
-        Program.ResponseMessage.RxStatus = 0u;
-        Program.ResponseMessage.TxFlags = 0u;
-        Program.ResponseMessage.Timestamp = 0u;
-        Program.ResponseMessage.DataSize = 4u;
-        Program.ResponseMessage.ExtraDataIndex = 0u;
-        Program.ResponseMessage.Data[0] = 0;
-        Program.ResponseMessage.Data[1] = 0;
-        Program.ResponseMessage.Data[2] = 0;
-        Program.ResponseMessage.Data[3] = 0;
+        Program.FlowControlMessage.ProtocolID = 5u;
+        Program.FlowControlMessage.RxStatus = 0u;
+        Program.FlowControlMessage.TxFlags = 0u;
+        Program.FlowControlMessage.Timestamp = 0u;
+        Program.FlowControlMessage.DataSize = 4u;
+        Program.FlowControlMessage.ExtraDataIndex = 0u;
+        Program.FlowControlMessage.Data[0] = 0;
+        Program.FlowControlMessage.Data[1] = 0;
+        Program.FlowControlMessage.Data[2] = 0;
+        Program.FlowControlMessage.Data[3] = 0;
 
-        // The filter id returned by the driver is stored in Program.TimeoutMs.
-        num = WrapperClickJ2534.StartMessageFilter(Program.TxFlags, 1u, Program.ReadMessage, Program.WriteMessage, Program.ResponseMessage, out Program.TimeoutMs);
+        status = WrapperClickJ2534.StartMessageFilter(Program.ChannelId, 1u, Program.MaskMessage, Program.PatternMessage, Program.FlowControlMessage, out Program.FilterId);
 
-        if (num != 0u)
+        if (status != 0u)
         {
-            MainForm.AppendLog(string.Concat(new object[] { StringLookup.GetString(1721196262), num.ToString(StringLookup.GetString(1721192493)), StringLookup.GetString(1721192486), (WrapperClickJ2534.PassThruError)num }));
-            this.SetStatus(string.Concat(new object[] { StringLookup.GetString(1721196262), num.ToString(StringLookup.GetString(1721192493)), StringLookup.GetString(1721192486), (WrapperClickJ2534.PassThruError)num }));
+            MainForm.AppendLog(string.Concat(new object[] { StringLookup.GetString(1721196262), status.ToString(StringLookup.GetString(1721192493)), StringLookup.GetString(1721192486), (WrapperClickJ2534.PassThruError)status }));
+            this.SetStatus(string.Concat(new object[] { StringLookup.GetString(1721196262), status.ToString(StringLookup.GetString(1721192493)), StringLookup.GetString(1721192486), (WrapperClickJ2534.PassThruError)status }));
             return false;
         }
 
         MainForm.AppendLog(StringLookup.GetString(1721188370));
 
-        MainForm.AppendLog(StringLookup.GetString(1721196148) + Program.TimeoutMs.ToString());
+        MainForm.AppendLog(StringLookup.GetString(1721196148) + Program.FilterId.ToString());
 
-        num = WrapperClickJ2534.ClearRxBuffer(Program.TxFlags);
+        status = WrapperClickJ2534.ClearRxBuffer(Program.ChannelId);
 
-        if (num != 0u)
+        if (status != 0u)
         {
-            this.SetStatus(string.Concat(new object[] { StringLookup.GetString(1721190243), num.ToString(StringLookup.GetString(1721192493)), StringLookup.GetString(1721192486), (WrapperClickJ2534.PassThruError)num }));
-            MainForm.AppendLog(string.Concat(new object[] { StringLookup.GetString(1721190243), num.ToString(StringLookup.GetString(1721192493)), StringLookup.GetString(1721192486), (WrapperClickJ2534.PassThruError)num }));
+            this.SetStatus(string.Concat(new object[] { StringLookup.GetString(1721190243), status.ToString(StringLookup.GetString(1721192493)), StringLookup.GetString(1721192486), (WrapperClickJ2534.PassThruError)status }));
+            MainForm.AppendLog(string.Concat(new object[] { StringLookup.GetString(1721190243), status.ToString(StringLookup.GetString(1721192493)), StringLookup.GetString(1721192486), (WrapperClickJ2534.PassThruError)status }));
             return false;
         }
 
         MainForm.AppendLog(StringLookup.GetString(1721190144));
 
-        num = WrapperClickJ2534.ClearTxBuffer(Program.TxFlags);
-        if (num != 0u)
+        status = WrapperClickJ2534.ClearTxBuffer(Program.ChannelId);
+        if (status != 0u)
         {
-            this.SetStatus(string.Concat(new object[] { StringLookup.GetString(1721190185), num.ToString(StringLookup.GetString(1721192493)), StringLookup.GetString(1721192486), (WrapperClickJ2534.PassThruError)num }));
-            MainForm.AppendLog(string.Concat(new object[] { StringLookup.GetString(1721190185), num.ToString(StringLookup.GetString(1721192493)), StringLookup.GetString(1721192486), (WrapperClickJ2534.PassThruError)num }));
+            this.SetStatus(string.Concat(new object[] { StringLookup.GetString(1721190185), status.ToString(StringLookup.GetString(1721192493)), StringLookup.GetString(1721192486), (WrapperClickJ2534.PassThruError)status }));
+            MainForm.AppendLog(string.Concat(new object[] { StringLookup.GetString(1721190185), status.ToString(StringLookup.GetString(1721192493)), StringLookup.GetString(1721192486), (WrapperClickJ2534.PassThruError)status }));
             return false;
         }
         MainForm.AppendLog(StringLookup.GetString(1721189590));
@@ -2186,7 +2185,7 @@ public sealed class MainForm : Form
                 // cleared and the frame is written.
                 lock (this.deviceLock)
                 {
-                    this.lastError = WrapperClickJ2534.ClearRxBuffer(Program.TxFlags);
+                    this.lastError = WrapperClickJ2534.ClearRxBuffer(Program.ChannelId);
                     if (this.lastError != 0u)
                     {
                         this.SetStatus(string.Concat(new object[] { StringLookup.GetString(1721190243), this.lastError.ToString(StringLookup.GetString(1721192493)), StringLookup.GetString(1721192486), (WrapperClickJ2534.PassThruError)this.lastError }));
@@ -2195,7 +2194,7 @@ public sealed class MainForm : Form
                         return;
                     }
                     MainForm.AppendLog(StringLookup.GetString(1721190144));
-                    this.lastError = WrapperClickJ2534.ClearTxBuffer(Program.TxFlags);
+                    this.lastError = WrapperClickJ2534.ClearTxBuffer(Program.ChannelId);
                     if (this.lastError != 0u)
                     {
                         this.SetStatus(string.Concat(new object[] { StringLookup.GetString(1721190185), this.lastError.ToString(StringLookup.GetString(1721192493)), StringLookup.GetString(1721192486), (WrapperClickJ2534.PassThruError)this.lastError }));
@@ -2204,35 +2203,35 @@ public sealed class MainForm : Form
                         return;
                     }
                     MainForm.AppendLog(StringLookup.GetString(1721189590));
-                    Program.ReplyMessages = new WrapperClickJ2534.PASSTHRU_MSG[1];
-                    Program.ReplyMessages[0] = new WrapperClickJ2534.PASSTHRU_MSG(4128);
-                    Program.ReplyMessages[0].ProtocolID = 5u;
-                    Program.ReplyMessages[0].TxFlags = 0u;
+                    Program.SendMessages = new WrapperClickJ2534.PASSTHRU_MSG[1];
+                    Program.SendMessages[0] = new WrapperClickJ2534.PASSTHRU_MSG(4128);
+                    Program.SendMessages[0].ProtocolID = 5u;
+                    Program.SendMessages[0].TxFlags = 0u;
                     // The first four data bytes are the identifier. For 11-bit identifiers, the
                     // two high bytes are zero, so "07DF" becomes 00 00 07 DF.
                     if (Program.ProtocolId == 6 | Program.ProtocolId == 8)
                     {
-                        Program.ReplyMessages[0].Data[0] = 0;
-                        Program.ReplyMessages[0].Data[1] = 0;
-                        Program.ReplyMessages[0].Data[2] = (byte)MainForm.ParseHex(pad + texted.Substring(0, 2));
-                        Program.ReplyMessages[0].Data[3] = (byte)MainForm.ParseHex(pad + texted.Substring(2, 2));
+                        Program.SendMessages[0].Data[0] = 0;
+                        Program.SendMessages[0].Data[1] = 0;
+                        Program.SendMessages[0].Data[2] = (byte)MainForm.ParseHex(pad + texted.Substring(0, 2));
+                        Program.SendMessages[0].Data[3] = (byte)MainForm.ParseHex(pad + texted.Substring(2, 2));
                     }
                     else
                     {
-                        Program.ReplyMessages[0].Data[0] = (byte)MainForm.ParseHex(pad + texted.Substring(0, 2));
-                        Program.ReplyMessages[0].Data[1] = (byte)MainForm.ParseHex(pad + texted.Substring(2, 2));
-                        Program.ReplyMessages[0].Data[2] = (byte)MainForm.ParseHex(pad + texted.Substring(4, 2));
-                        Program.ReplyMessages[0].Data[3] = (byte)MainForm.ParseHex(pad + texted.Substring(6, 2));
+                        Program.SendMessages[0].Data[0] = (byte)MainForm.ParseHex(pad + texted.Substring(0, 2));
+                        Program.SendMessages[0].Data[1] = (byte)MainForm.ParseHex(pad + texted.Substring(2, 2));
+                        Program.SendMessages[0].Data[2] = (byte)MainForm.ParseHex(pad + texted.Substring(4, 2));
+                        Program.SendMessages[0].Data[3] = (byte)MainForm.ParseHex(pad + texted.Substring(6, 2));
                     }
                     // DataSize counts the four identifier bytes plus the payload. For example, 3
                     // data bytes give 7.
-                    Program.ReplyMessages[0].DataSize = Convert.ToByte(CANlenghOnGui + 4u);
+                    Program.SendMessages[0].DataSize = Convert.ToByte(CANlenghOnGui + 4u);
                     for (int num7 = 0; num7 < CANlenghOnGui; num7++)
                     {
-                        Program.ReplyMessages[0].Data[num7 + 4] = xd[num7];
+                        Program.SendMessages[0].Data[num7 + 4] = xd[num7];
                     }
                     uint pbNumMsgs = 1u;
-                    this.lastError = WrapperClickJ2534.WriteMessages(Program.TxFlags, Program.ReplyMessages, ref pbNumMsgs, 200u);
+                    this.lastError = WrapperClickJ2534.WriteMessages(Program.ChannelId, Program.SendMessages, ref pbNumMsgs, 200u);
                     if (this.lastError != 0u)
                     {
                         MainForm.AppendLog(string.Concat(new object[] { StringLookup.GetString(1721192399), this.lastError.ToString(StringLookup.GetString(1721192493)), StringLookup.GetString(1721192486), (WrapperClickJ2534.PassThruError)this.lastError }));
@@ -2240,7 +2239,7 @@ public sealed class MainForm : Form
                         this.OkButton.Enabled = true;
                         return;
                     }
-                    this.lastError = WrapperClickJ2534.ClearRxBuffer(Program.TxFlags);
+                    this.lastError = WrapperClickJ2534.ClearRxBuffer(Program.ChannelId);
                     if (this.lastError != 0u)
                     {
                         this.SetStatus(string.Concat(new object[] { StringLookup.GetString(1721190243), this.lastError.ToString(StringLookup.GetString(1721192493)), StringLookup.GetString(1721192486), (WrapperClickJ2534.PassThruError)this.lastError }));
@@ -2249,7 +2248,7 @@ public sealed class MainForm : Form
                         return;
                     }
                     MainForm.AppendLog(StringLookup.GetString(1721190144));
-                    this.lastError = WrapperClickJ2534.ClearTxBuffer(Program.TxFlags);
+                    this.lastError = WrapperClickJ2534.ClearTxBuffer(Program.ChannelId);
                     if (this.lastError != 0u)
                     {
                         this.SetStatus(string.Concat(new object[] { StringLookup.GetString(1721190185), this.lastError.ToString(StringLookup.GetString(1721192493)), StringLookup.GetString(1721192486), (WrapperClickJ2534.PassThruError)this.lastError }));

@@ -35,7 +35,7 @@ internal static class Ui
         Program.PortName = port;
         Program.BaudRate = baudRate;
         Program.ProtocolId = protocol;
-        Program.ProtocolCode = (int)type;
+        Program.InterfaceCode = (int)type;
         Program.SelectedInterface = type;
         Program.ArgsParsed = argsParsed;
         MainForm form = new MainForm();
