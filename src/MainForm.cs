@@ -1822,19 +1822,19 @@ public sealed class MainForm : Form
             return;
         }
 
-        string str;
+        string dataText;
 
-        string texted;
+        string identifier;
 
-        byte[] xd = new byte[8];
+        byte[] data = new byte[8];
 
-        uint CANlenghOnGui;
+        uint dataLength;
 
         try
         {
             // Length is a single digit (MaxLength 1). CanMessageTextBox_TextChanged has already
             // limited it to 8 or less.
-            CANlenghOnGui = (uint)MainForm.ParseHex(StringLookup.GetString(1721195630) + this.CanMessageTextBox.Text);
+            dataLength = (uint)MainForm.ParseHex(StringLookup.GetString(1721195630) + this.CanMessageTextBox.Text);
         }
         catch
         {
@@ -1850,69 +1850,69 @@ public sealed class MainForm : Form
         {
             // Byte 0 comes from CanMsgTextBox8 and byte 7 from CanMsgTextBox1, matching the
             // left-to-right layout of the boxes. A length of 0 leaves all bytes at zero.
-            switch (CANlenghOnGui)
+            switch (dataLength)
             {
                 case 1u:
-                    xd[0] = (byte)MainForm.ParseHex(pad + this.CanMsgTextBox8.Text);
+                    data[0] = (byte)MainForm.ParseHex(pad + this.CanMsgTextBox8.Text);
                     break;
                 case 2u:
-                    xd[0] = (byte)MainForm.ParseHex(pad + this.CanMsgTextBox8.Text);
-                    xd[1] = (byte)MainForm.ParseHex(pad + this.CanMsgTextBox7.Text);
+                    data[0] = (byte)MainForm.ParseHex(pad + this.CanMsgTextBox8.Text);
+                    data[1] = (byte)MainForm.ParseHex(pad + this.CanMsgTextBox7.Text);
                     break;
                 case 3u:
-                    xd[0] = (byte)MainForm.ParseHex(pad + this.CanMsgTextBox8.Text);
-                    xd[1] = (byte)MainForm.ParseHex(pad + this.CanMsgTextBox7.Text);
-                    xd[2] = (byte)MainForm.ParseHex(pad + this.CanMsgTextBox6.Text);
+                    data[0] = (byte)MainForm.ParseHex(pad + this.CanMsgTextBox8.Text);
+                    data[1] = (byte)MainForm.ParseHex(pad + this.CanMsgTextBox7.Text);
+                    data[2] = (byte)MainForm.ParseHex(pad + this.CanMsgTextBox6.Text);
                     break;
                 case 4u:
-                    xd[0] = (byte)MainForm.ParseHex(pad + this.CanMsgTextBox8.Text);
-                    xd[1] = (byte)MainForm.ParseHex(pad + this.CanMsgTextBox7.Text);
-                    xd[2] = (byte)MainForm.ParseHex(pad + this.CanMsgTextBox6.Text);
-                    xd[3] = (byte)MainForm.ParseHex(pad + this.CanMsgTextBox5.Text);
+                    data[0] = (byte)MainForm.ParseHex(pad + this.CanMsgTextBox8.Text);
+                    data[1] = (byte)MainForm.ParseHex(pad + this.CanMsgTextBox7.Text);
+                    data[2] = (byte)MainForm.ParseHex(pad + this.CanMsgTextBox6.Text);
+                    data[3] = (byte)MainForm.ParseHex(pad + this.CanMsgTextBox5.Text);
                     break;
                 case 5u:
-                    xd[0] = (byte)MainForm.ParseHex(pad + this.CanMsgTextBox8.Text);
-                    xd[1] = (byte)MainForm.ParseHex(pad + this.CanMsgTextBox7.Text);
-                    xd[2] = (byte)MainForm.ParseHex(pad + this.CanMsgTextBox6.Text);
-                    xd[3] = (byte)MainForm.ParseHex(pad + this.CanMsgTextBox5.Text);
-                    xd[4] = (byte)MainForm.ParseHex(pad + this.CanMsgTextBox4.Text);
+                    data[0] = (byte)MainForm.ParseHex(pad + this.CanMsgTextBox8.Text);
+                    data[1] = (byte)MainForm.ParseHex(pad + this.CanMsgTextBox7.Text);
+                    data[2] = (byte)MainForm.ParseHex(pad + this.CanMsgTextBox6.Text);
+                    data[3] = (byte)MainForm.ParseHex(pad + this.CanMsgTextBox5.Text);
+                    data[4] = (byte)MainForm.ParseHex(pad + this.CanMsgTextBox4.Text);
                     break;
                 case 6u:
-                    xd[0] = (byte)MainForm.ParseHex(pad + this.CanMsgTextBox8.Text);
-                    xd[1] = (byte)MainForm.ParseHex(pad + this.CanMsgTextBox7.Text);
-                    xd[2] = (byte)MainForm.ParseHex(pad + this.CanMsgTextBox6.Text);
-                    xd[3] = (byte)MainForm.ParseHex(pad + this.CanMsgTextBox5.Text);
-                    xd[4] = (byte)MainForm.ParseHex(pad + this.CanMsgTextBox4.Text);
-                    xd[5] = (byte)MainForm.ParseHex(pad + this.CanMsgTextBox3.Text);
+                    data[0] = (byte)MainForm.ParseHex(pad + this.CanMsgTextBox8.Text);
+                    data[1] = (byte)MainForm.ParseHex(pad + this.CanMsgTextBox7.Text);
+                    data[2] = (byte)MainForm.ParseHex(pad + this.CanMsgTextBox6.Text);
+                    data[3] = (byte)MainForm.ParseHex(pad + this.CanMsgTextBox5.Text);
+                    data[4] = (byte)MainForm.ParseHex(pad + this.CanMsgTextBox4.Text);
+                    data[5] = (byte)MainForm.ParseHex(pad + this.CanMsgTextBox3.Text);
                     break;
                 case 7u:
-                    xd[0] = (byte)MainForm.ParseHex(pad + this.CanMsgTextBox8.Text);
-                    xd[1] = (byte)MainForm.ParseHex(pad + this.CanMsgTextBox7.Text);
-                    xd[2] = (byte)MainForm.ParseHex(pad + this.CanMsgTextBox6.Text);
-                    xd[3] = (byte)MainForm.ParseHex(pad + this.CanMsgTextBox5.Text);
-                    xd[4] = (byte)MainForm.ParseHex(pad + this.CanMsgTextBox4.Text);
-                    xd[5] = (byte)MainForm.ParseHex(pad + this.CanMsgTextBox3.Text);
-                    xd[6] = (byte)MainForm.ParseHex(pad + this.CanMsgTextBox2.Text);
+                    data[0] = (byte)MainForm.ParseHex(pad + this.CanMsgTextBox8.Text);
+                    data[1] = (byte)MainForm.ParseHex(pad + this.CanMsgTextBox7.Text);
+                    data[2] = (byte)MainForm.ParseHex(pad + this.CanMsgTextBox6.Text);
+                    data[3] = (byte)MainForm.ParseHex(pad + this.CanMsgTextBox5.Text);
+                    data[4] = (byte)MainForm.ParseHex(pad + this.CanMsgTextBox4.Text);
+                    data[5] = (byte)MainForm.ParseHex(pad + this.CanMsgTextBox3.Text);
+                    data[6] = (byte)MainForm.ParseHex(pad + this.CanMsgTextBox2.Text);
                     break;
                 case 8u:
-                    xd[0] = (byte)MainForm.ParseHex(pad + this.CanMsgTextBox8.Text);
-                    xd[1] = (byte)MainForm.ParseHex(pad + this.CanMsgTextBox7.Text);
-                    xd[2] = (byte)MainForm.ParseHex(pad + this.CanMsgTextBox6.Text);
-                    xd[3] = (byte)MainForm.ParseHex(pad + this.CanMsgTextBox5.Text);
-                    xd[4] = (byte)MainForm.ParseHex(pad + this.CanMsgTextBox4.Text);
-                    xd[5] = (byte)MainForm.ParseHex(pad + this.CanMsgTextBox3.Text);
-                    xd[6] = (byte)MainForm.ParseHex(pad + this.CanMsgTextBox2.Text);
-                    xd[7] = (byte)MainForm.ParseHex(pad + this.CanMsgTextBox1.Text);
+                    data[0] = (byte)MainForm.ParseHex(pad + this.CanMsgTextBox8.Text);
+                    data[1] = (byte)MainForm.ParseHex(pad + this.CanMsgTextBox7.Text);
+                    data[2] = (byte)MainForm.ParseHex(pad + this.CanMsgTextBox6.Text);
+                    data[3] = (byte)MainForm.ParseHex(pad + this.CanMsgTextBox5.Text);
+                    data[4] = (byte)MainForm.ParseHex(pad + this.CanMsgTextBox4.Text);
+                    data[5] = (byte)MainForm.ParseHex(pad + this.CanMsgTextBox3.Text);
+                    data[6] = (byte)MainForm.ParseHex(pad + this.CanMsgTextBox2.Text);
+                    data[7] = (byte)MainForm.ParseHex(pad + this.CanMsgTextBox1.Text);
                     break;
             }
 
-            str = string.Empty;
+            dataText = string.Empty;
 
-            // str is the data bytes in hex, each followed by a separator. For example, length 2
-            // with bytes 02 and 10 gives two hex pairs, each with a separator after it.
-            for (int i = 0; i < CANlenghOnGui; i++)
+            // dataText is the data bytes in hex, each followed by a separator. For example,
+            // length 2 with bytes 02 and 10 gives two hex pairs, each with a separator after it.
+            for (int i = 0; i < dataLength; i++)
             {
-                str = str + xd[i].ToString(hexFormat) + StringLookup.GetString(1721189608);
+                dataText = dataText + data[i].ToString(hexFormat) + StringLookup.GetString(1721189608);
             }
         }
         catch
@@ -1933,19 +1933,19 @@ public sealed class MainForm : Form
                     this.textBox1.Text = pad + this.textBox1.Text;
                 }
             }
-            byte b4, b5;
+            byte idByte0, idByte1;
             try
             {
-                b4 = (byte)MainForm.ParseHex(pad + this.textBox1.Text.Substring(0, 2));
+                idByte0 = (byte)MainForm.ParseHex(pad + this.textBox1.Text.Substring(0, 2));
                 // The first byte of a four-digit identifier must be 7 or less, which keeps the
                 // identifier at or below 0x7FF (11 bits).
-                if (b4 > 7)
+                if (idByte0 > 7)
                 {
                     MessageBox.Show(StringLookup.GetString(1721192085), StringLookup.GetString(1721192172), MessageBoxButtons.OK, MessageBoxIcon.Exclamation);
                     this.OkButton.Enabled = true;
                     return;
                 }
-                b5 = (byte)MainForm.ParseHex(pad + this.textBox1.Text.Substring(2, 2));
+                idByte1 = (byte)MainForm.ParseHex(pad + this.textBox1.Text.Substring(2, 2));
             }
             catch
             {
@@ -1953,7 +1953,7 @@ public sealed class MainForm : Form
                 this.OkButton.Enabled = true;
                 return;
             }
-            texted = b4.ToString(hexFormat) + b5.ToString(hexFormat);
+            identifier = idByte0.ToString(hexFormat) + idByte1.ToString(hexFormat);
         }
         else
         {
@@ -1964,21 +1964,21 @@ public sealed class MainForm : Form
                     this.textBox1.Text = pad + this.textBox1.Text;
                 }
             }
-            byte b6, b7, b8, b9;
+            byte idByte0, idByte1, idByte2, idByte3;
             try
             {
-                b6 = (byte)MainForm.ParseHex(pad + this.textBox1.Text.Substring(0, 2));
+                idByte0 = (byte)MainForm.ParseHex(pad + this.textBox1.Text.Substring(0, 2));
                 // The first byte of an eight-digit identifier must be 31 or less, which keeps the
                 // identifier at or below 0x1FFFFFFF (29 bits).
-                if (b6 > 31)
+                if (idByte0 > 31)
                 {
                     MessageBox.Show(StringLookup.GetString(1721192018), StringLookup.GetString(1721192172), MessageBoxButtons.OK, MessageBoxIcon.Exclamation);
                     this.OkButton.Enabled = true;
                     return;
                 }
-                b7 = (byte)MainForm.ParseHex(pad + this.textBox1.Text.Substring(2, 2));
-                b8 = (byte)MainForm.ParseHex(pad + this.textBox1.Text.Substring(4, 2));
-                b9 = (byte)MainForm.ParseHex(pad + this.textBox1.Text.Substring(6, 2));
+                idByte1 = (byte)MainForm.ParseHex(pad + this.textBox1.Text.Substring(2, 2));
+                idByte2 = (byte)MainForm.ParseHex(pad + this.textBox1.Text.Substring(4, 2));
+                idByte3 = (byte)MainForm.ParseHex(pad + this.textBox1.Text.Substring(6, 2));
             }
             catch
             {
@@ -1986,197 +1986,197 @@ public sealed class MainForm : Form
                 this.OkButton.Enabled = true;
                 return;
             }
-            texted = b6.ToString(hexFormat) + b7.ToString(hexFormat) + b8.ToString(hexFormat) + b9.ToString(hexFormat);
+            identifier = idByte0.ToString(hexFormat) + idByte1.ToString(hexFormat) + idByte2.ToString(hexFormat) + idByte3.ToString(hexFormat);
         }
 
-        int num4 = 0;
+        int rowIndex = 0;
 
-        bool flag = true;
+        bool isNew = true;
 
-        string rowId = StringLookup.GetString(1721188705) + texted;
+        string rowId = StringLookup.GetString(1721188705) + identifier;
 
-        // This is the same find-or-append search as in timer2_Tick. num4-- lands on the matching
-        // row when flag is false.
-        while (num4 < this.sentTable.Rows.Count & flag)
+        // This is the same find-or-append search as in timer2_Tick. rowIndex-- lands on the
+        // matching row when isNew is false.
+        while (rowIndex < this.sentTable.Rows.Count & isNew)
         {
-            flag = (string)this.sentTable.Rows[num4][StringLookup.GetString(1721195436)] != rowId;
-            num4++;
+            isNew = (string)this.sentTable.Rows[rowIndex][StringLookup.GetString(1721195436)] != rowId;
+            rowIndex++;
         }
 
-        num4--;
+        rowIndex--;
 
-        if (flag)
+        if (isNew)
         {
             DataRow dataRow = this.sentTable.NewRow();
-            dataRow[0] = StringLookup.GetString(1721188705) + texted;
-            dataRow[1] = CANlenghOnGui.ToString();
+            dataRow[0] = StringLookup.GetString(1721188705) + identifier;
+            dataRow[1] = dataLength.ToString();
             dataRow[2] = StringLookup.GetString(1721191945);
-            switch (CANlenghOnGui)
+            switch (dataLength)
             {
                 case 1u:
-                    dataRow[3] = xd[0].ToString(hexFormat);
+                    dataRow[3] = data[0].ToString(hexFormat);
                     break;
                 case 2u:
-                    dataRow[3] = xd[0].ToString(hexFormat);
-                    dataRow[4] = xd[1].ToString(hexFormat);
+                    dataRow[3] = data[0].ToString(hexFormat);
+                    dataRow[4] = data[1].ToString(hexFormat);
                     break;
                 case 3u:
-                    dataRow[3] = xd[0].ToString(hexFormat);
-                    dataRow[4] = xd[1].ToString(hexFormat);
-                    dataRow[5] = xd[2].ToString(hexFormat);
+                    dataRow[3] = data[0].ToString(hexFormat);
+                    dataRow[4] = data[1].ToString(hexFormat);
+                    dataRow[5] = data[2].ToString(hexFormat);
                     break;
                 case 4u:
-                    dataRow[3] = xd[0].ToString(hexFormat);
-                    dataRow[4] = xd[1].ToString(hexFormat);
-                    dataRow[5] = xd[2].ToString(hexFormat);
-                    dataRow[6] = xd[3].ToString(hexFormat);
+                    dataRow[3] = data[0].ToString(hexFormat);
+                    dataRow[4] = data[1].ToString(hexFormat);
+                    dataRow[5] = data[2].ToString(hexFormat);
+                    dataRow[6] = data[3].ToString(hexFormat);
                     break;
                 case 5u:
-                    dataRow[3] = xd[0].ToString(hexFormat);
-                    dataRow[4] = xd[1].ToString(hexFormat);
-                    dataRow[5] = xd[2].ToString(hexFormat);
-                    dataRow[6] = xd[3].ToString(hexFormat);
-                    dataRow[7] = xd[4].ToString(hexFormat);
+                    dataRow[3] = data[0].ToString(hexFormat);
+                    dataRow[4] = data[1].ToString(hexFormat);
+                    dataRow[5] = data[2].ToString(hexFormat);
+                    dataRow[6] = data[3].ToString(hexFormat);
+                    dataRow[7] = data[4].ToString(hexFormat);
                     break;
                 case 6u:
-                    dataRow[3] = xd[0].ToString(hexFormat);
-                    dataRow[4] = xd[1].ToString(hexFormat);
-                    dataRow[5] = xd[2].ToString(hexFormat);
-                    dataRow[6] = xd[3].ToString(hexFormat);
-                    dataRow[7] = xd[4].ToString(hexFormat);
-                    dataRow[8] = xd[5].ToString(hexFormat);
+                    dataRow[3] = data[0].ToString(hexFormat);
+                    dataRow[4] = data[1].ToString(hexFormat);
+                    dataRow[5] = data[2].ToString(hexFormat);
+                    dataRow[6] = data[3].ToString(hexFormat);
+                    dataRow[7] = data[4].ToString(hexFormat);
+                    dataRow[8] = data[5].ToString(hexFormat);
                     break;
                 case 7u:
-                    dataRow[3] = xd[0].ToString(hexFormat);
-                    dataRow[4] = xd[1].ToString(hexFormat);
-                    dataRow[5] = xd[2].ToString(hexFormat);
-                    dataRow[6] = xd[3].ToString(hexFormat);
-                    dataRow[7] = xd[4].ToString(hexFormat);
-                    dataRow[8] = xd[5].ToString(hexFormat);
-                    dataRow[9] = xd[6].ToString(hexFormat);
+                    dataRow[3] = data[0].ToString(hexFormat);
+                    dataRow[4] = data[1].ToString(hexFormat);
+                    dataRow[5] = data[2].ToString(hexFormat);
+                    dataRow[6] = data[3].ToString(hexFormat);
+                    dataRow[7] = data[4].ToString(hexFormat);
+                    dataRow[8] = data[5].ToString(hexFormat);
+                    dataRow[9] = data[6].ToString(hexFormat);
                     break;
                 case 8u:
-                    dataRow[3] = xd[0].ToString(hexFormat);
-                    dataRow[4] = xd[1].ToString(hexFormat);
-                    dataRow[5] = xd[2].ToString(hexFormat);
-                    dataRow[6] = xd[3].ToString(hexFormat);
-                    dataRow[7] = xd[4].ToString(hexFormat);
-                    dataRow[8] = xd[5].ToString(hexFormat);
-                    dataRow[9] = xd[6].ToString(hexFormat);
-                    dataRow[10] = xd[7].ToString(hexFormat);
+                    dataRow[3] = data[0].ToString(hexFormat);
+                    dataRow[4] = data[1].ToString(hexFormat);
+                    dataRow[5] = data[2].ToString(hexFormat);
+                    dataRow[6] = data[3].ToString(hexFormat);
+                    dataRow[7] = data[4].ToString(hexFormat);
+                    dataRow[8] = data[5].ToString(hexFormat);
+                    dataRow[9] = data[6].ToString(hexFormat);
+                    dataRow[10] = data[7].ToString(hexFormat);
                     break;
             }
             this.sentTable.Rows.Add(dataRow);
         }
         else
         {
-            this.sentTable.Rows[num4][1] = CANlenghOnGui.ToString();
+            this.sentTable.Rows[rowIndex][1] = dataLength.ToString();
             // The send count is held as a string and incremented via Int16, so it wraps past 32767
             // sends of one identifier.
-            this.sentTable.Rows[num4][2] = Convert.ToString(Convert.ToInt16(this.sentTable.Rows[num4][2]) + 1);
-            switch (CANlenghOnGui)
+            this.sentTable.Rows[rowIndex][2] = Convert.ToString(Convert.ToInt16(this.sentTable.Rows[rowIndex][2]) + 1);
+            switch (dataLength)
             {
                 // Cells past the new length are cleared, so a shorter frame does not leave bytes
                 // from an earlier, longer send showing.
                 case 1u:
-                    this.sentTable.Rows[num4][3] = xd[0].ToString(hexFormat);
-                    this.sentTable.Rows[num4][4] = string.Empty;
-                    this.sentTable.Rows[num4][5] = string.Empty;
-                    this.sentTable.Rows[num4][6] = string.Empty;
-                    this.sentTable.Rows[num4][7] = string.Empty;
-                    this.sentTable.Rows[num4][8] = string.Empty;
-                    this.sentTable.Rows[num4][9] = string.Empty;
-                    this.sentTable.Rows[num4][10] = string.Empty;
+                    this.sentTable.Rows[rowIndex][3] = data[0].ToString(hexFormat);
+                    this.sentTable.Rows[rowIndex][4] = string.Empty;
+                    this.sentTable.Rows[rowIndex][5] = string.Empty;
+                    this.sentTable.Rows[rowIndex][6] = string.Empty;
+                    this.sentTable.Rows[rowIndex][7] = string.Empty;
+                    this.sentTable.Rows[rowIndex][8] = string.Empty;
+                    this.sentTable.Rows[rowIndex][9] = string.Empty;
+                    this.sentTable.Rows[rowIndex][10] = string.Empty;
                     break;
 
                 case 2u:
-                    this.sentTable.Rows[num4][3] = xd[0].ToString(hexFormat);
-                    this.sentTable.Rows[num4][4] = xd[1].ToString(hexFormat);
-                    this.sentTable.Rows[num4][5] = string.Empty;
-                    this.sentTable.Rows[num4][6] = string.Empty;
-                    this.sentTable.Rows[num4][7] = string.Empty;
-                    this.sentTable.Rows[num4][8] = string.Empty;
-                    this.sentTable.Rows[num4][9] = string.Empty;
-                    this.sentTable.Rows[num4][10] = string.Empty;
+                    this.sentTable.Rows[rowIndex][3] = data[0].ToString(hexFormat);
+                    this.sentTable.Rows[rowIndex][4] = data[1].ToString(hexFormat);
+                    this.sentTable.Rows[rowIndex][5] = string.Empty;
+                    this.sentTable.Rows[rowIndex][6] = string.Empty;
+                    this.sentTable.Rows[rowIndex][7] = string.Empty;
+                    this.sentTable.Rows[rowIndex][8] = string.Empty;
+                    this.sentTable.Rows[rowIndex][9] = string.Empty;
+                    this.sentTable.Rows[rowIndex][10] = string.Empty;
                     break;
 
                 case 3u:
-                    this.sentTable.Rows[num4][3] = xd[0].ToString(hexFormat);
-                    this.sentTable.Rows[num4][4] = xd[1].ToString(hexFormat);
-                    this.sentTable.Rows[num4][5] = xd[2].ToString(hexFormat);
-                    this.sentTable.Rows[num4][6] = string.Empty;
-                    this.sentTable.Rows[num4][7] = string.Empty;
-                    this.sentTable.Rows[num4][8] = string.Empty;
-                    this.sentTable.Rows[num4][9] = string.Empty;
-                    this.sentTable.Rows[num4][10] = string.Empty;
+                    this.sentTable.Rows[rowIndex][3] = data[0].ToString(hexFormat);
+                    this.sentTable.Rows[rowIndex][4] = data[1].ToString(hexFormat);
+                    this.sentTable.Rows[rowIndex][5] = data[2].ToString(hexFormat);
+                    this.sentTable.Rows[rowIndex][6] = string.Empty;
+                    this.sentTable.Rows[rowIndex][7] = string.Empty;
+                    this.sentTable.Rows[rowIndex][8] = string.Empty;
+                    this.sentTable.Rows[rowIndex][9] = string.Empty;
+                    this.sentTable.Rows[rowIndex][10] = string.Empty;
                     break;
 
                 case 4u:
-                    this.sentTable.Rows[num4][3] = xd[0].ToString(hexFormat);
-                    this.sentTable.Rows[num4][4] = xd[1].ToString(hexFormat);
-                    this.sentTable.Rows[num4][5] = xd[2].ToString(hexFormat);
-                    this.sentTable.Rows[num4][6] = xd[3].ToString(hexFormat);
-                    this.sentTable.Rows[num4][7] = string.Empty;
-                    this.sentTable.Rows[num4][8] = string.Empty;
-                    this.sentTable.Rows[num4][9] = string.Empty;
-                    this.sentTable.Rows[num4][10] = string.Empty;
+                    this.sentTable.Rows[rowIndex][3] = data[0].ToString(hexFormat);
+                    this.sentTable.Rows[rowIndex][4] = data[1].ToString(hexFormat);
+                    this.sentTable.Rows[rowIndex][5] = data[2].ToString(hexFormat);
+                    this.sentTable.Rows[rowIndex][6] = data[3].ToString(hexFormat);
+                    this.sentTable.Rows[rowIndex][7] = string.Empty;
+                    this.sentTable.Rows[rowIndex][8] = string.Empty;
+                    this.sentTable.Rows[rowIndex][9] = string.Empty;
+                    this.sentTable.Rows[rowIndex][10] = string.Empty;
                     break;
 
                 case 5u:
-                    this.sentTable.Rows[num4][3] = xd[0].ToString(hexFormat);
-                    this.sentTable.Rows[num4][4] = xd[1].ToString(hexFormat);
-                    this.sentTable.Rows[num4][5] = xd[2].ToString(hexFormat);
-                    this.sentTable.Rows[num4][6] = xd[3].ToString(hexFormat);
-                    this.sentTable.Rows[num4][7] = xd[4].ToString(hexFormat);
-                    this.sentTable.Rows[num4][8] = string.Empty;
-                    this.sentTable.Rows[num4][9] = string.Empty;
-                    this.sentTable.Rows[num4][10] = string.Empty;
+                    this.sentTable.Rows[rowIndex][3] = data[0].ToString(hexFormat);
+                    this.sentTable.Rows[rowIndex][4] = data[1].ToString(hexFormat);
+                    this.sentTable.Rows[rowIndex][5] = data[2].ToString(hexFormat);
+                    this.sentTable.Rows[rowIndex][6] = data[3].ToString(hexFormat);
+                    this.sentTable.Rows[rowIndex][7] = data[4].ToString(hexFormat);
+                    this.sentTable.Rows[rowIndex][8] = string.Empty;
+                    this.sentTable.Rows[rowIndex][9] = string.Empty;
+                    this.sentTable.Rows[rowIndex][10] = string.Empty;
                     break;
 
                 case 6u:
-                    this.sentTable.Rows[num4][3] = xd[0].ToString(hexFormat);
-                    this.sentTable.Rows[num4][4] = xd[1].ToString(hexFormat);
-                    this.sentTable.Rows[num4][5] = xd[2].ToString(hexFormat);
-                    this.sentTable.Rows[num4][6] = xd[3].ToString(hexFormat);
-                    this.sentTable.Rows[num4][7] = xd[4].ToString(hexFormat);
-                    this.sentTable.Rows[num4][8] = xd[5].ToString(hexFormat);
-                    this.sentTable.Rows[num4][9] = string.Empty;
-                    this.sentTable.Rows[num4][10] = string.Empty;
+                    this.sentTable.Rows[rowIndex][3] = data[0].ToString(hexFormat);
+                    this.sentTable.Rows[rowIndex][4] = data[1].ToString(hexFormat);
+                    this.sentTable.Rows[rowIndex][5] = data[2].ToString(hexFormat);
+                    this.sentTable.Rows[rowIndex][6] = data[3].ToString(hexFormat);
+                    this.sentTable.Rows[rowIndex][7] = data[4].ToString(hexFormat);
+                    this.sentTable.Rows[rowIndex][8] = data[5].ToString(hexFormat);
+                    this.sentTable.Rows[rowIndex][9] = string.Empty;
+                    this.sentTable.Rows[rowIndex][10] = string.Empty;
                     break;
 
                 case 7u:
-                    this.sentTable.Rows[num4][3] = xd[0].ToString(hexFormat);
-                    this.sentTable.Rows[num4][4] = xd[1].ToString(hexFormat);
-                    this.sentTable.Rows[num4][5] = xd[2].ToString(hexFormat);
-                    this.sentTable.Rows[num4][6] = xd[3].ToString(hexFormat);
-                    this.sentTable.Rows[num4][7] = xd[4].ToString(hexFormat);
-                    this.sentTable.Rows[num4][8] = xd[5].ToString(hexFormat);
-                    this.sentTable.Rows[num4][9] = xd[6].ToString(hexFormat);
-                    this.sentTable.Rows[num4][10] = string.Empty;
+                    this.sentTable.Rows[rowIndex][3] = data[0].ToString(hexFormat);
+                    this.sentTable.Rows[rowIndex][4] = data[1].ToString(hexFormat);
+                    this.sentTable.Rows[rowIndex][5] = data[2].ToString(hexFormat);
+                    this.sentTable.Rows[rowIndex][6] = data[3].ToString(hexFormat);
+                    this.sentTable.Rows[rowIndex][7] = data[4].ToString(hexFormat);
+                    this.sentTable.Rows[rowIndex][8] = data[5].ToString(hexFormat);
+                    this.sentTable.Rows[rowIndex][9] = data[6].ToString(hexFormat);
+                    this.sentTable.Rows[rowIndex][10] = string.Empty;
                     break;
 
                 case 8u:
-                    this.sentTable.Rows[num4][3] = xd[0].ToString(hexFormat);
-                    this.sentTable.Rows[num4][4] = xd[1].ToString(hexFormat);
-                    this.sentTable.Rows[num4][5] = xd[2].ToString(hexFormat);
-                    this.sentTable.Rows[num4][6] = xd[3].ToString(hexFormat);
-                    this.sentTable.Rows[num4][7] = xd[4].ToString(hexFormat);
-                    this.sentTable.Rows[num4][8] = xd[5].ToString(hexFormat);
-                    this.sentTable.Rows[num4][9] = xd[6].ToString(hexFormat);
-                    this.sentTable.Rows[num4][10] = xd[7].ToString(hexFormat);
+                    this.sentTable.Rows[rowIndex][3] = data[0].ToString(hexFormat);
+                    this.sentTable.Rows[rowIndex][4] = data[1].ToString(hexFormat);
+                    this.sentTable.Rows[rowIndex][5] = data[2].ToString(hexFormat);
+                    this.sentTable.Rows[rowIndex][6] = data[3].ToString(hexFormat);
+                    this.sentTable.Rows[rowIndex][7] = data[4].ToString(hexFormat);
+                    this.sentTable.Rows[rowIndex][8] = data[5].ToString(hexFormat);
+                    this.sentTable.Rows[rowIndex][9] = data[6].ToString(hexFormat);
+                    this.sentTable.Rows[rowIndex][10] = data[7].ToString(hexFormat);
                     break;
             }
         }
 
-        // The serial path runs the loop body twice, so the frame is written twice. flag2 lets the
-        // second pass break. The pass-thru path breaks after one pass.
-        bool flag2 = true;
+        // The serial path runs the loop body twice, so the frame is written twice. firstPass lets
+        // the second pass break. The pass-thru path breaks after one pass.
+        bool firstPass = true;
         while (true)
         {
-            MainForm.AppendLog(StringLookup.GetString(1721191937) + texted + StringLookup.GetString(1721189608) + str);
+            MainForm.AppendLog(StringLookup.GetString(1721191937) + identifier + StringLookup.GetString(1721189608) + dataText);
             Program.ConnectionType type = Program.SelectedInterface;
 
-            int num10;
+            int polls;
             if (type == Program.ConnectionType.MVCI_32bits)
             {
                 MainForm.AppendLog(StringLookup.GetString(1721191970));
@@ -2213,22 +2213,22 @@ public sealed class MainForm : Form
                     {
                         Program.SendMessages[0].Data[0] = 0;
                         Program.SendMessages[0].Data[1] = 0;
-                        Program.SendMessages[0].Data[2] = (byte)MainForm.ParseHex(pad + texted.Substring(0, 2));
-                        Program.SendMessages[0].Data[3] = (byte)MainForm.ParseHex(pad + texted.Substring(2, 2));
+                        Program.SendMessages[0].Data[2] = (byte)MainForm.ParseHex(pad + identifier.Substring(0, 2));
+                        Program.SendMessages[0].Data[3] = (byte)MainForm.ParseHex(pad + identifier.Substring(2, 2));
                     }
                     else
                     {
-                        Program.SendMessages[0].Data[0] = (byte)MainForm.ParseHex(pad + texted.Substring(0, 2));
-                        Program.SendMessages[0].Data[1] = (byte)MainForm.ParseHex(pad + texted.Substring(2, 2));
-                        Program.SendMessages[0].Data[2] = (byte)MainForm.ParseHex(pad + texted.Substring(4, 2));
-                        Program.SendMessages[0].Data[3] = (byte)MainForm.ParseHex(pad + texted.Substring(6, 2));
+                        Program.SendMessages[0].Data[0] = (byte)MainForm.ParseHex(pad + identifier.Substring(0, 2));
+                        Program.SendMessages[0].Data[1] = (byte)MainForm.ParseHex(pad + identifier.Substring(2, 2));
+                        Program.SendMessages[0].Data[2] = (byte)MainForm.ParseHex(pad + identifier.Substring(4, 2));
+                        Program.SendMessages[0].Data[3] = (byte)MainForm.ParseHex(pad + identifier.Substring(6, 2));
                     }
                     // DataSize counts the four identifier bytes plus the payload. For example, 3
                     // data bytes give 7.
-                    Program.SendMessages[0].DataSize = Convert.ToByte(CANlenghOnGui + 4u);
-                    for (int num7 = 0; num7 < CANlenghOnGui; num7++)
+                    Program.SendMessages[0].DataSize = Convert.ToByte(dataLength + 4u);
+                    for (int i = 0; i < dataLength; i++)
                     {
-                        Program.SendMessages[0].Data[num7 + 4] = xd[num7];
+                        Program.SendMessages[0].Data[i + 4] = data[i];
                     }
                     uint pbNumMsgs = 1u;
                     this.lastError = WrapperClickJ2534.WriteMessages(Program.ChannelId, Program.SendMessages, ref pbNumMsgs, 200u);
@@ -2263,16 +2263,16 @@ public sealed class MainForm : Form
                 break;
             }
 
-            num10 = 0;
+            polls = 0;
 
             MainForm.AppendLog(StringLookup.GetString(1721192333));
             // This leaves monitor mode first. The loop then waits up to 15 × 20 ms = 300 ms for
             // ProcessReceiveBuffer to report the prompt, and if none arrives it logs that and
             // carries on.
             MainForm.Port.WriteLine(StringLookup.GetString(1721192363));
-            while (!this.responseReceived && num10 < 15)
+            while (!this.responseReceived && polls < 15)
             {
-                num10++;
+                polls++;
                 MainForm.DelayMs(20);
                 Application.DoEvents();
             }
@@ -2290,17 +2290,17 @@ public sealed class MainForm : Form
 
             // Header commands are sent only when the identifier differs from the last one set.
             // Repeated sends to one identifier skip straight to writing the data.
-            if (this.lastHeader != texted)
+            if (this.lastHeader != identifier)
             {
-                this.lastHeader = texted;
+                this.lastHeader = identifier;
 
                 MainForm.AppendLog(StringLookup.GetString(1721192296));
 
                 if (Program.ProtocolId == 6 | Program.ProtocolId == 8)
                 {
-                    MainForm.Port.WriteLine(StringLookup.GetString(1721188902) + texted.Substring(1, 3));
+                    MainForm.Port.WriteLine(StringLookup.GetString(1721188902) + identifier.Substring(1, 3));
 
-                    MainForm.AppendLog(StringLookup.GetString(1721188902) + texted.Substring(1, 3));
+                    MainForm.AppendLog(StringLookup.GetString(1721188902) + identifier.Substring(1, 3));
 
                     this.responseCount = 1u;
 
@@ -2317,8 +2317,8 @@ public sealed class MainForm : Form
                 }
                 else
                 {
-                    MainForm.Port.WriteLine(StringLookup.GetString(1721188902) + texted.Substring(2, 6));
-                    MainForm.AppendLog(StringLookup.GetString(1721188902) + texted.Substring(2, 6));
+                    MainForm.Port.WriteLine(StringLookup.GetString(1721188902) + identifier.Substring(2, 6));
+                    MainForm.AppendLog(StringLookup.GetString(1721188902) + identifier.Substring(2, 6));
                     this.responseCount = 1u;
                     this.lastError = MainForm.ReadResponses(out MainForm.Responses, ref this.responseCount, 250u);
                     if (this.lastError != 0u)
@@ -2329,8 +2329,8 @@ public sealed class MainForm : Form
                     {
                         MainForm.AppendLog(StringLookup.GetString(1721192852) + l.ToString() + StringLookup.GetString(1721192836) + MainForm.Responses[l].Code.ToString() + StringLookup.GetString(1721192886) + MainForm.Responses[l].Name);
                     }
-                    MainForm.Port.WriteLine(StringLookup.GetString(1721189329) + texted.Substring(0, 2));
-                    MainForm.AppendLog(StringLookup.GetString(1721189329) + texted.Substring(0, 2));
+                    MainForm.Port.WriteLine(StringLookup.GetString(1721189329) + identifier.Substring(0, 2));
+                    MainForm.AppendLog(StringLookup.GetString(1721189329) + identifier.Substring(0, 2));
                     MainForm.DelayMs(250);
                     this.responseCount = 1u;
                     this.lastError = MainForm.ReadResponses(out MainForm.Responses, ref this.responseCount, 250u);
@@ -2343,7 +2343,7 @@ public sealed class MainForm : Form
                         MainForm.AppendLog(StringLookup.GetString(1721192852) + l.ToString() + StringLookup.GetString(1721192836) + MainForm.Responses[l].Code.ToString() + StringLookup.GetString(1721192886) + MainForm.Responses[l].Name);
                     }
                 }
-                MainForm.Port.WriteLine(str);
+                MainForm.Port.WriteLine(dataText);
                 MainForm.AppendLog(StringLookup.GetString(1721192213));
                 this.responseCount = 1u;
                 this.lastError = MainForm.ReadResponses(out MainForm.Responses, ref this.responseCount, 250u);
@@ -2364,15 +2364,15 @@ public sealed class MainForm : Form
             }
             else
             {
-                MainForm.Port.WriteLine(str);
+                MainForm.Port.WriteLine(dataText);
                 MainForm.AppendLog(StringLookup.GetString(1721192213));
                 this.responseReceived = false;
             }
-            if (!flag2)
+            if (!firstPass)
             {
                 break;
             }
-            flag2 = false;
+            firstPass = false;
         }
 
         MainForm.AppendLog(StringLookup.GetString(1721192235));
