@@ -148,7 +148,7 @@ public sealed class MainForm : Form
         int i = 0;
         if (str.Length < 3)
             return 0;
-        char c = Convert.ToChar(str[0]);
+        char c = str[0];
         int k = 0;
         // Each digit is found by linear search in HexDigits, so only '0'-'9' and 'A'-'F' match a
         // position.
@@ -157,14 +157,14 @@ public sealed class MainForm : Form
             k = k + 1;
         }
         i = (256 * k);
-        c = Convert.ToChar(str[1]);
+        c = str[1];
         k = 0;
         while (MainForm.HexDigits[k] != c && k < 16)
         {
             k = k + 1;
         }
         i = i + (16 * k);
-        c = Convert.ToChar(str[2]);
+        c = str[2];
         k = 0;
         while (MainForm.HexDigits[k] != c && k < 16)
         {
@@ -252,7 +252,7 @@ public sealed class MainForm : Form
         for (int i = 0; i < columnNames.Length; i++)
         {
             columns[i] = new DataColumn(columnNames[i], Type.GetType(StringLookup.GetString(1721192674)));
-            columns[i].ColumnName = columnNames[i].ToString();
+            columns[i].ColumnName = columnNames[i];
             this.receivedTable.Columns.Add(columns[i]);
         }
 
@@ -272,7 +272,7 @@ public sealed class MainForm : Form
         for (int i = 0; i < columnNames.Length; i++)
         {
             columns2[i] = new DataColumn(columnNames[i], Type.GetType(StringLookup.GetString(1721192674)));
-            columns2[i].ColumnName = columnNames[i].ToString();
+            columns2[i].ColumnName = columnNames[i];
             this.sentTable.Columns.Add(columns2[i]);
         }
 
@@ -356,7 +356,7 @@ public sealed class MainForm : Form
 
                         // connected is set before connecting, so a failure below has to reset it.
                         this.connected = true;
-                        this.toolBar1.Buttons[0].ToolTipText = StringLookup.GetString(1721194532);
+                        this.ConnectToolBarButton.ToolTipText = StringLookup.GetString(1721194532);
                         this.toolBar1.Refresh();
                         this.OkButton.Enabled = false;
 
@@ -395,7 +395,6 @@ public sealed class MainForm : Form
 
                         this.SetupToolStripMenuItem.Enabled = false;
                         this.toolStripButton6.Enabled = false;
-                        this.OpenToolStripMenuItem.Enabled = true;
                         this.OpenToolStripMenuItem.Enabled = true;
                         this.toolStripButton6.ImageIndex = 9;
                         this.toolStripButton6.Text = StringLookup.GetString(1721194983);
@@ -443,7 +442,7 @@ public sealed class MainForm : Form
 
                         this.ConnectToolBarButton.ImageIndex = 1;
                         this.ConnectToolBarButton.Text = StringLookup.GetString(1721194999);
-                        this.toolBar1.Buttons[0].ToolTipText = StringLookup.GetString(1721194879);
+                        this.ConnectToolBarButton.ToolTipText = StringLookup.GetString(1721194879);
 
                         this.toolBar1.Refresh();
 
@@ -468,9 +467,7 @@ public sealed class MainForm : Form
                         this.monitoring = true;
                         this.responseReceived = false;
 
-                        Program.ConnectionType type = Program.SelectedInterface;
-
-                        if (type == Program.ConnectionType.MVCI_32bits)
+                        if (Program.SelectedInterface == Program.ConnectionType.MVCI_32bits)
                         {
                             this.backgroundWorker = new BackgroundWorker();
                             this.backgroundWorker.DoWork += new DoWorkEventHandler(this.backgroundWorker_DoWork);
@@ -496,8 +493,7 @@ public sealed class MainForm : Form
                         this.timer2.Stop();
                         this.timer2.Enabled = false;
 
-                        Program.ConnectionType type2 = Program.SelectedInterface;
-                        if (type2 != Program.ConnectionType.MVCI_32bits)
+                        if (Program.SelectedInterface != Program.ConnectionType.MVCI_32bits)
                         {
                             // Detaching the handler first leaves the reply, and the port's data
                             // until monitoring starts again, to ReadResponses.
@@ -699,21 +695,21 @@ public sealed class MainForm : Form
 
                 if (this.responseCount >= 1u)
                 {
-                    for (int num2 = 0; num2 < this.responseCount; num2++)
+                    for (int i = 0; i < this.responseCount; i++)
                     {
-                        Program.ReceivedMessage = Program.ReadMessages[num2];
+                        Program.ReceivedMessage = Program.ReadMessages[i];
 
-                        bool flag = true;
+                        bool show = true;
 
                         // Messages with RxStatus bit 8 or bit 2 set are skipped. Only messages
                         // with neither bit set are shown.
                         if ((Program.ReceivedMessage.RxStatus & 8u) == 8u)
-                            flag = false;
+                            show = false;
 
                         if ((Program.ReceivedMessage.RxStatus & 2u) == 2u)
-                            flag = false;
+                            show = false;
 
-                        if (flag)
+                        if (show)
                         {
                             Program.ReceivedFrame.Name = string.Empty;
 
@@ -734,9 +730,9 @@ public sealed class MainForm : Form
                                 Program.ReceivedFrame.Name = Program.ReceivedMessage.Data[2].ToString(StringLookup.GetString(1721189631));
                                 Program.ReceivedFrame.Name += Program.ReceivedMessage.Data[3].ToString(StringLookup.GetString(1721196106)) + StringLookup.GetString(1721189608);
 
-                                for (int num3 = 4; num3 < Program.ReceivedMessage.DataSize; num3++)
+                                for (int byteIndex = 4; byteIndex < Program.ReceivedMessage.DataSize; byteIndex++)
                                 {
-                                    Program.ReceivedFrame.Name += Program.ReceivedMessage.Data[num3].ToString(StringLookup.GetString(1721196106)) + StringLookup.GetString(1721189608);
+                                    Program.ReceivedFrame.Name += Program.ReceivedMessage.Data[byteIndex].ToString(StringLookup.GetString(1721196106)) + StringLookup.GetString(1721189608);
                                 }
                             }
 
@@ -812,8 +808,7 @@ public sealed class MainForm : Form
             // longer timeout.
             MainForm.Port.ReadTimeout = 75;
 
-            DateTime now = DateTime.Now;
-            MainForm.startTicks = now.Ticks;
+            MainForm.startTicks = DateTime.Now.Ticks;
 
             this.SetStatus(StringLookup.GetString(1721189536));
         }
@@ -1370,8 +1365,7 @@ public sealed class MainForm : Form
             array[i] = array[i].Replace('>', ' ').Trim();
         }
 
-        int num = array.Length;
-        switch (num)
+        switch (array.Length)
         {
             // String.Split always returns at least one element, so this case never matches.
             case 0:
@@ -1455,7 +1449,7 @@ public sealed class MainForm : Form
             MainForm.Frames.Add(data);
             string text = array[0];
 
-            int num = 0;
+            int index = 0;
 
             bool found = false;
 
@@ -1463,22 +1457,22 @@ public sealed class MainForm : Form
             // distinct identifiers seen.
             if (MainForm.FrameGroups.Count != 0)
             {
-                num = 0;
-                while (num < MainForm.FrameGroups.Count)
+                index = 0;
+                while (index < MainForm.FrameGroups.Count)
                 {
-                    if (MainForm.FrameGroups[num].GroupName == text)
+                    if (MainForm.FrameGroups[index].GroupName == text)
                     {
                         found = true;
 
                         break;
                     }
-                    num++;
+                    index++;
                 }
             }
 
             if (found)
             {
-                MainForm.FrameGroups[num].Ports.Add(data);
+                MainForm.FrameGroups[index].Ports.Add(data);
             }
             else
             {
@@ -1761,9 +1755,7 @@ public sealed class MainForm : Form
 
                         dataRow[1] = StringLookup.GetString(1721188705) + MainForm.FrameGroups[i].GroupName;
 
-                        int count = MainForm.FrameGroups[i].Ports.Count;
-
-                        dataRow[2] = count;
+                        dataRow[2] = MainForm.FrameGroups[i].Ports.Count;
 
                         string[] array = MainForm.FrameGroups[i].Ports[MainForm.FrameGroups[i].Ports.Count - 1].Name.Trim().Split(new char[]
                         {
@@ -1772,8 +1764,8 @@ public sealed class MainForm : Form
                         // At most 8 data tokens are copied, into columns 3 to 10. Token 0 is the
                         // identifier and is skipped. For example, a name with an identifier and 3
                         // bytes fills columns 3 to 5.
-                        int num2 = Math.Min(8, array.Length - 1);
-                        for (int k = 0; k < num2; k++)
+                        int byteCount = Math.Min(8, array.Length - 1);
+                        for (int k = 0; k < byteCount; k++)
                         {
                             dataRow[k + 3] = array[k + 1];
                         }
@@ -1782,17 +1774,16 @@ public sealed class MainForm : Form
                     }
                     else
                     {
-                        int count2 = MainForm.FrameGroups[i].Ports.Count;
                         // Only the count and the newest bytes are refreshed. Columns beyond the
                         // newest frame's length keep older values.
-                        this.receivedTable.Rows[j][2] = count2;
+                        this.receivedTable.Rows[j][2] = MainForm.FrameGroups[i].Ports.Count;
 
                         string[] array2 = MainForm.FrameGroups[i].Ports[MainForm.FrameGroups[i].Ports.Count - 1].Name.Trim().Split(new char[]
                         {
                             ' '
                         });
-                        int num3 = Math.Min(8, array2.Length - 1);
-                        for (int k = 0; k < num3; k++)
+                        int byteCount = Math.Min(8, array2.Length - 1);
+                        for (int k = 0; k < byteCount; k++)
                         {
                             this.receivedTable.Rows[j][k + 3] = array2[k + 1];
                         }
@@ -2174,10 +2165,9 @@ public sealed class MainForm : Form
         while (true)
         {
             MainForm.AppendLog(StringLookup.GetString(1721191937) + identifier + StringLookup.GetString(1721189608) + dataText);
-            Program.ConnectionType type = Program.SelectedInterface;
 
             int polls;
-            if (type == Program.ConnectionType.MVCI_32bits)
+            if (Program.SelectedInterface == Program.ConnectionType.MVCI_32bits)
             {
                 MainForm.AppendLog(StringLookup.GetString(1721191970));
 
@@ -2384,13 +2374,13 @@ public sealed class MainForm : Form
 
     private void CanMessageTextBox_TextChanged(object sender, EventArgs e)
     {
-        int num;
+        int dataLength;
 
         try
         {
             // Int16 parsing rejects non-numeric text, including a lone '-', and restores the
             // default text. Clearing the box also fails parsing and restores the default.
-            num = Convert.ToInt16(this.CanMessageTextBox.Text);
+            dataLength = Convert.ToInt16(this.CanMessageTextBox.Text);
         }
         catch
         {
@@ -2399,13 +2389,13 @@ public sealed class MainForm : Form
             return;
         }
         // With MaxLength 1, the only digit rejected here is 9.
-        if (num > 8)
+        if (dataLength > 8)
         {
             MessageBox.Show(StringLookup.GetString(1721191628), StringLookup.GetString(1721191576), MessageBoxButtons.OK, MessageBoxIcon.Exclamation);
             this.CanMessageTextBox.Text = StringLookup.GetString(1721188668);
             return;
         }
-        switch (num)
+        switch (dataLength)
         {
             default:
                 return;
