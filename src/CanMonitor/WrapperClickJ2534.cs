@@ -428,7 +428,7 @@ namespace CanMonitor
             }
             else
             {
-                FlowControlMsg_ = (IntPtr)Marshal.AllocHGlobal(Marshal.SizeOf(FlowControlMsg));
+                FlowControlMsg_ = Marshal.AllocHGlobal(Marshal.SizeOf(FlowControlMsg));
                 Marshal.StructureToPtr(FlowControlMsg, FlowControlMsg_, false);
             }
             IntPtr FilterID_ = Marshal.AllocHGlobal(4);
@@ -507,11 +507,11 @@ namespace CanMonitor
 
             // One input byte with the value 0x33 is handed to ioctl 0x04 through an SBYTE_ARRAY
             // descriptor. Two output bytes are reserved for the reply.
-            IntPtr pOutput_tmp = Marshal.AllocHGlobal(1);
-            SBYTE_ARRAY Input = new SBYTE_ARRAY(1, pOutput_tmp);
-            Marshal.WriteByte(pOutput_tmp, 0x33);
-            IntPtr pInput_tmp = Marshal.AllocHGlobal(2);
-            SBYTE_ARRAY Output = new SBYTE_ARRAY(2, pInput_tmp);
+            IntPtr pInputByte = Marshal.AllocHGlobal(1);
+            SBYTE_ARRAY Input = new SBYTE_ARRAY(1, pInputByte);
+            Marshal.WriteByte(pInputByte, 0x33);
+            IntPtr pOutputBytes = Marshal.AllocHGlobal(2);
+            SBYTE_ARRAY Output = new SBYTE_ARRAY(2, pOutputBytes);
 
             pInput = Marshal.AllocHGlobal(Marshal.SizeOf(Input));
             pOutput = Marshal.AllocHGlobal(Marshal.SizeOf(Output));
@@ -519,12 +519,12 @@ namespace CanMonitor
             Marshal.StructureToPtr(Output, pOutput, false);
             UInt32 ret_Value = PassThruIoctl(ChannelID, 0x04, (UInt32)(Int32)pInput, (UInt32)(Int32)pOutput);
             // The first returned byte becomes Mode and the second becomes Value.
-            Mode = Marshal.ReadByte(pInput_tmp);
-            Value = Marshal.ReadByte(new IntPtr((UInt32)(Int32)pInput_tmp + 1));
+            Mode = Marshal.ReadByte(pOutputBytes);
+            Value = Marshal.ReadByte(new IntPtr((UInt32)(Int32)pOutputBytes + 1));
             Marshal.FreeHGlobal(pInput);
             Marshal.FreeHGlobal(pOutput);
-            Marshal.FreeHGlobal(pOutput_tmp);
-            Marshal.FreeHGlobal(pInput_tmp);
+            Marshal.FreeHGlobal(pInputByte);
+            Marshal.FreeHGlobal(pOutputBytes);
             return ret_Value;
         }
 
@@ -569,8 +569,7 @@ namespace CanMonitor
             SCONFIG_LIST SCONFIG_LIST_Input = new SCONFIG_LIST(1, Temp);
             IntPtr ptrInput = Marshal.AllocHGlobal(Marshal.SizeOf(SCONFIG_LIST_Input));
             Marshal.StructureToPtr(SCONFIG_LIST_Input, ptrInput, false);
-            IntPtr ptrOutput = IntPtr.Zero;
-            UInt32 ret_Value = PassThruIoctl(ChannelID, 0x02, (UInt32)(Int32)ptrInput, (UInt32)(Int32)ptrOutput);
+            UInt32 ret_Value = PassThruIoctl(ChannelID, 0x02, (UInt32)(Int32)ptrInput, 0);
             Marshal.FreeHGlobal(Temp);
             Marshal.FreeHGlobal(ptrInput);
             return ret_Value;
@@ -624,8 +623,7 @@ namespace CanMonitor
             SCONFIG_LIST SCONFIG_LIST_Input = new SCONFIG_LIST(1, Temp);
             IntPtr ptrInput = Marshal.AllocHGlobal(Marshal.SizeOf(SCONFIG_LIST_Input));
             Marshal.StructureToPtr(SCONFIG_LIST_Input, ptrInput, false);
-            IntPtr ptrOutput = IntPtr.Zero;
-            UInt32 ret_Value = PassThruIoctl(ChannelID, 0x01, (UInt32)(Int32)ptrInput, (UInt32)(Int32)ptrOutput);
+            UInt32 ret_Value = PassThruIoctl(ChannelID, 0x01, (UInt32)(Int32)ptrInput, 0);
             pInput = (SCONFIG)Marshal.PtrToStructure(Temp, typeof(SCONFIG));
             Marshal.FreeHGlobal(Temp);
             Marshal.FreeHGlobal(ptrInput);
@@ -637,44 +635,38 @@ namespace CanMonitor
         /// </summary>
         public static unsafe UInt32 ClearTxBuffer(UInt32 ChannelID)
         {
-            IntPtr ptrInput = IntPtr.Zero;
-            return PassThruIoctl(ChannelID, 0x07, (UInt32)(Int32)ptrInput, (UInt32)(Int32)ptrInput);
+            return PassThruIoctl(ChannelID, 0x07, 0, 0);
         }
 
         public static unsafe UInt32 ClearRxBuffer(UInt32 ChannelID)
         {
-            IntPtr ptrInput = IntPtr.Zero;
-            return PassThruIoctl(ChannelID, 0x08, (UInt32)(Int32)ptrInput, (UInt32)(Int32)ptrInput);
+            return PassThruIoctl(ChannelID, 0x08, 0, 0);
         }
 
         public static unsafe UInt32 ClearPeriodicMessages(UInt32 ChannelID)
         {
-            IntPtr ptrInput = IntPtr.Zero;
-            return PassThruIoctl(ChannelID, 0x09, (UInt32)(Int32)ptrInput, (UInt32)(Int32)ptrInput);
+            return PassThruIoctl(ChannelID, 0x09, 0, 0);
         }
 
         public static unsafe UInt32 ClearMessageFilters(UInt32 ChannelID)
         {
-            IntPtr ptrInput = IntPtr.Zero;
-            return PassThruIoctl(ChannelID, 0x0A, (UInt32)(Int32)ptrInput, (UInt32)(Int32)ptrInput);
+            return PassThruIoctl(ChannelID, 0x0A, 0, 0);
         }
 
         public static unsafe UInt32 ClearFunctionalLookup(UInt32 ChannelID)
         {
-            IntPtr ptrInput = IntPtr.Zero;
-            return PassThruIoctl(ChannelID, 0x0B, (UInt32)(Int32)ptrInput, (UInt32)(Int32)ptrInput);
+            return PassThruIoctl(ChannelID, 0x0B, 0, 0);
         }
 
         /// <summary>
-        /// A 4-byte block receives the reading from ioctl 0x03. The result is returned through the
-        /// parameter named BAUD.
+        /// A 4-byte block receives the reading from ioctl 0x03, which is returned through Voltage.
         /// </summary>
-        public static unsafe UInt32 ReadBatteryVoltage(UInt32 ChannelID, out UInt32 BAUD)
+        public static unsafe UInt32 ReadBatteryVoltage(UInt32 ChannelID, out UInt32 Voltage)
         {
             IntPtr pInput = IntPtr.Zero;
             IntPtr pOutput = Marshal.AllocHGlobal(4);
             UInt32 ret_Value = PassThruIoctl(ChannelID, 0x03, (UInt32)(Int32)pInput, (UInt32)(Int32)pOutput);
-            BAUD = (UInt32)Marshal.PtrToStructure(pOutput, typeof(UInt32));
+            Voltage = (UInt32)Marshal.PtrToStructure(pOutput, typeof(UInt32));
             Marshal.FreeHGlobal(pOutput);
             Marshal.FreeHGlobal(pInput);
             return ret_Value;
